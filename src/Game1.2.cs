@@ -42,9 +42,9 @@ namespace Outbreak_On_Uranus
             //// Make Zombie 1
             Zombie.Add(new zombie(57, new Vector2(440, 360), Primary_Pad));
             // Make one target to buffer it.
-            Zombie[Zombie.Count - 1].renderTarget1 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+            Zombie[Zombie.Count - 1].renderTarget1 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
             // Then one back to the original buffer
-            Zombie[Zombie.Count - 1].renderTarget2 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+            Zombie[Zombie.Count - 1].renderTarget2 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
             // Give him cues
             Zombie[Zombie.Count - 1].Flamer = MySoundBank.GetCue("flamer");
             // Each zombie gets its own cue instances, so one player's flamer sound can be stopped
@@ -71,9 +71,9 @@ namespace Outbreak_On_Uranus
                 //// Make Zombie 2
                 Zombie.Add(new zombie(58, new Vector2(840, 360), Secondary_Pad));
                 // Make one target to buffer it.
-                Zombie[Zombie.Count - 1].renderTarget1 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+                Zombie[Zombie.Count - 1].renderTarget1 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
                 // Then one back to the original buffer
-                Zombie[Zombie.Count - 1].renderTarget2 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+                Zombie[Zombie.Count - 1].renderTarget2 = new RenderTarget2D(GraphicsDevice, image_face1[Zombie[Zombie.Count - 1].Number].Width, image_face1[Zombie[Zombie.Count - 1].Number].Height, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
                 // Give him cues
                 Zombie[Zombie.Count - 1].Flamer = MySoundBank.GetCue("flamer");
                 Zombie[Zombie.Count - 1].Voice = MySoundBank.GetCue("click");

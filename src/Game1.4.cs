@@ -20,15 +20,15 @@ namespace Outbreak_On_Uranus {
                 if (End) {
                     // Slide Shows the progression of the story based on the level the player lost on or won on.
                     if (Ending.Slide == 9) {
-                        spriteBatch.DrawString(Font, "THANK YOU FOR PLAYING", new Vector2(1280 / 2, 720 / 2), new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(Font.MeasureString("THANK YOU FOR PLAYING").X / 2, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
+                        spriteBatch.DrawString(Font, "THANK YOU FOR PLAYING", new Vector2(1280 / 2, 720 / 2), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(Font.MeasureString("THANK YOU FOR PLAYING").X / 2, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
                         spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_x.Width / 2, 648 - image_control_x.Height / 2), null, Color.White, 0.0f, new Vector2(image_control_x.Width / 2, image_control_x.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                     } else {
                         if (Ending.Slide_Stage == 0) {
-                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         } else if (Ending.Slide_Stage == 1) {
                             spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, Color.White, 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         } else {
-                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0, 255, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         }
                     }
                 } else {
@@ -45,8 +45,8 @@ namespace Outbreak_On_Uranus {
                         if (Zombie[i].Wounded) {
                             // Pass one draws every wound onto a black face-sized canvas, producing
                             // a mask the shader reads as its second texture.
-                            GraphicsDevice.SetRenderTarget(0, Zombie[i].renderTarget1);
-                            spriteBatch.Begin();
+                            GraphicsDevice.SetRenderTarget(Zombie[i].renderTarget1);
+                            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
                             // The black fill covers the whole face area so parts without a wound
                             // stay black in the mask.
                             spriteBatch.Draw(image_box, new Rectangle(0, 0, image_face1[Zombie[i].Number].Width, image_face1[Zombie[i].Number].Height), Color.Black);
@@ -54,23 +54,21 @@ namespace Outbreak_On_Uranus {
                             // lands in the middle of the face.
                             for (int j = 0; j < Zombie[i].Wound.Count; j++) { spriteBatch.Draw(Zombie[i].Wound[j].Image, new Vector2(image_face1[Zombie[i].Number].Width / 2, image_face1[Zombie[i].Number].Height / 2) + Zombie[i].Wound[j].Offset, null, Color.White, Zombie[i].Wound[j].Rotation, new Vector2(Zombie[i].Wound[j].Image.Width / 2, Zombie[i].Wound[j].Image.Height / 2), 1.0f, SpriteEffects.None, 0.0f); }
                             spriteBatch.End();
-                            // The target must be unset before GetTexture reads it back.
-                            GraphicsDevice.SetRenderTarget(0, null);
+                            // The target must be unset before it is read back as a texture.
+                            GraphicsDevice.SetRenderTarget(null);
 
                             // Generate Texture for Wounds.
-                            Zombie[i].Wound_Layer = Zombie[i].renderTarget1.GetTexture();
+                            Zombie[i].Wound_Layer = Zombie[i].renderTarget1;
 
                             // This empty Begin/End pair ends the default batch state before the
                             // shader pass begins.
-                            spriteBatch.Begin();
+                            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
                             spriteBatch.End();
-                            GraphicsDevice.SetRenderTarget(0, Zombie[i].renderTarget2);
-                            // Blend mode None with SaveStateMode.None lets the effect's pass
-                            // control the state; face pixels are written as the shader returns
-                            // them rather than blended over the target.
-                            spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
-                            effect.Begin();
-                            effect.CurrentTechnique.Passes[0].Begin();
+                            GraphicsDevice.SetRenderTarget(Zombie[i].renderTarget2);
+                            // The opaque blend lets the effect's pass decide the pixels; face
+                            // pixels are written as the shader returns them rather than blended
+                            // over the target.
+                            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque, null, null, null, effect);
                             // Texture slot 1 carries the wound mask; slot 0 is set by spriteBatch
                             // to the face being drawn.
                             GraphicsDevice.Textures[1] = Zombie[i].Wound_Layer;
@@ -78,16 +76,12 @@ namespace Outbreak_On_Uranus {
                             // face2.
                             if (Zombie[i].Face == 0) { spriteBatch.Draw(image_face1[Zombie[i].Number], Vector2.Zero, null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
                             else { spriteBatch.Draw(image_face2[Zombie[i].Number], Vector2.Zero, null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
-                            // spriteBatch.End must come before the pass and effect End calls,
-                            // since the sprites are only submitted on End while the pass is still
-                            // active.
+                            // The sprites are only submitted on End, with the effect's pass.
                             spriteBatch.End();
-                            effect.CurrentTechnique.Passes[0].End();
-                            effect.End();
-                            GraphicsDevice.SetRenderTarget(0, null);
+                            GraphicsDevice.SetRenderTarget(null);
 
                             // Generate Texture for Each Zombie.
-                            Zombie[i].Final = Zombie[i].renderTarget2.GetTexture();
+                            Zombie[i].Final = Zombie[i].renderTarget2;
                             // Cleared so the composite is reused on later frames until another
                             // wound sets it again.
                             Zombie[i].Wounded = false;
@@ -96,7 +90,7 @@ namespace Outbreak_On_Uranus {
 
                     // Restarts the default batch for the rest of the scene, which the caller later
                     // ends.
-                    spriteBatch.Begin();
+                    spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     // Draw the background image.
                     spriteBatch.Draw(image_background[Level], new Vector2(X2, 0), Color.White);

@@ -42,9 +42,9 @@ namespace Outbreak_On_Uranus
                     // Reload reaches its maximum. It always draws unflipped when the player faces
                     // left and flipped when facing right, the opposite of the gun sprites below.
                     if(Zombie[z].Flip==SpriteEffects.FlipHorizontally)
-                        spriteBatch.Draw(image_bullet[6],Zombie[z].Position+Gun_Shake+new Vector2(MathHelper.Lerp(0,-Gun_Stats.R_Dis[Zombie[z].Gun],(float)Zombie[z].Reload/Gun_Stats.Reload[Zombie[z].Gun]),0),null,new Color(255,255,255,(byte)MathHelper.Lerp(255,0,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),MathHelper.ToRadians(MathHelper.Lerp(0,45,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),new Vector2(image_bullet[6].Width/2,image_bullet[6].Height/2)+new Vector2(-Gun_Stats.Offset[Zombie[z].Gun].X,-Gun_Stats.Offset[Zombie[z].Gun].Y-13),1,SpriteEffects.None,0);
+                        spriteBatch.Draw(image_bullet[6],Zombie[z].Position+Gun_Shake+new Vector2(MathHelper.Lerp(0,-Gun_Stats.R_Dis[Zombie[z].Gun],(float)Zombie[z].Reload/Gun_Stats.Reload[Zombie[z].Gun]),0),null,new Color((byte)255,(byte)255,(byte)255,(byte)MathHelper.Lerp(255,0,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),MathHelper.ToRadians(MathHelper.Lerp(0,45,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),new Vector2(image_bullet[6].Width/2,image_bullet[6].Height/2)+new Vector2(-Gun_Stats.Offset[Zombie[z].Gun].X,-Gun_Stats.Offset[Zombie[z].Gun].Y-13),1,SpriteEffects.None,0);
                     else
-                        spriteBatch.Draw(image_bullet[6],Zombie[z].Position+Gun_Shake+new Vector2(MathHelper.Lerp(0,Gun_Stats.R_Dis[Zombie[z].Gun],(float)Zombie[z].Reload/Gun_Stats.Reload[Zombie[z].Gun]),0),null,new Color(255,255,255,(byte)MathHelper.Lerp(255,0,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),MathHelper.ToRadians(MathHelper.Lerp(0,-45,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),new Vector2(image_bullet[6].Width/2,image_bullet[6].Height/2)+new Vector2(Gun_Stats.Offset[Zombie[z].Gun].X,-Gun_Stats.Offset[Zombie[z].Gun].Y-13),1,SpriteEffects.FlipHorizontally,0);
+                        spriteBatch.Draw(image_bullet[6],Zombie[z].Position+Gun_Shake+new Vector2(MathHelper.Lerp(0,Gun_Stats.R_Dis[Zombie[z].Gun],(float)Zombie[z].Reload/Gun_Stats.Reload[Zombie[z].Gun]),0),null,new Color((byte)255,(byte)255,(byte)255,(byte)MathHelper.Lerp(255,0,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),MathHelper.ToRadians(MathHelper.Lerp(0,-45,(float)Zombie[z].Reload/(float)Gun_Stats.Reload[Zombie[z].Gun])),new Vector2(image_bullet[6].Width/2,image_bullet[6].Height/2)+new Vector2(Gun_Stats.Offset[Zombie[z].Gun].X,-Gun_Stats.Offset[Zombie[z].Gun].Y-13),1,SpriteEffects.FlipHorizontally,0);
                 }
                 // Gun 1 makes one full turn over the first half of the reload, then stays at 360
                 // degrees, which looks the same as 0. For example, with a reload of 20, Reload 5
@@ -144,8 +144,8 @@ namespace Outbreak_On_Uranus
                             Zombie.Add(new zombie(Stream.Boss_Number,new Vector2(1452,360)));
                             // The two render targets match the size of this zombie's face image,
                             // chosen by Number.
-                            Zombie[Zombie.Count-1].renderTarget1=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,1,graphics.PreferredBackBufferFormat,RenderTargetUsage.DiscardContents);
-                            Zombie[Zombie.Count-1].renderTarget2=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,1,graphics.PreferredBackBufferFormat,RenderTargetUsage.DiscardContents);
+                            Zombie[Zombie.Count-1].renderTarget1=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,false,graphics.PreferredBackBufferFormat,DepthFormat.None,0,RenderTargetUsage.DiscardContents);
+                            Zombie[Zombie.Count-1].renderTarget2=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,false,graphics.PreferredBackBufferFormat,DepthFormat.None,0,RenderTargetUsage.DiscardContents);
                             Zombie[Zombie.Count-1].Flamer=MySoundBank.GetCue("flamer");
                             Zombie[Zombie.Count-1].Voice=MySoundBank.GetCue("click");
                             Zombie[Zombie.Count-1].Final=image_box;
@@ -189,8 +189,8 @@ namespace Outbreak_On_Uranus
                                 else
                                     Zombie.Add(new zombie(MyMath.GetRandomInteger(Stream.Zombie_Min,Stream.Zombie_Max),new Vector2(1366,MathHelper.Lerp(157,528,(float)MyMath.GetRandomDouble()))));
                             }
-                            Zombie[Zombie.Count-1].renderTarget1=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,1,graphics.PreferredBackBufferFormat,RenderTargetUsage.DiscardContents);
-                            Zombie[Zombie.Count-1].renderTarget2=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,1,graphics.PreferredBackBufferFormat,RenderTargetUsage.DiscardContents);
+                            Zombie[Zombie.Count-1].renderTarget1=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,false,graphics.PreferredBackBufferFormat,DepthFormat.None,0,RenderTargetUsage.DiscardContents);
+                            Zombie[Zombie.Count-1].renderTarget2=new RenderTarget2D(GraphicsDevice,image_face1[Zombie[Zombie.Count-1].Number].Width,image_face1[Zombie[Zombie.Count-1].Number].Height,false,graphics.PreferredBackBufferFormat,DepthFormat.None,0,RenderTargetUsage.DiscardContents);
                             Zombie[Zombie.Count-1].Flamer=MySoundBank.GetCue("flamer");
                             Zombie[Zombie.Count-1].Voice=MySoundBank.GetCue("click");
                             Zombie[Zombie.Count-1].Final=image_box;

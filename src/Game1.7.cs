@@ -67,7 +67,7 @@ namespace Outbreak_On_Uranus
 								Microsoft.Xna.Framework.Vector2 Position = Bullet[a].Position + MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * 25;
 
 								//ADD BLOOD
-								Zombie[b].Blood.Add(new blood(image_splatter, Position, MyMath.PointTo(Bullet[a].Position, Position), 30, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, 1, spray_type.Circular));
+								Zombie[b].Blood.Add(new blood(image_splatter, Position, MyMath.PointTo(Bullet[a].Position, Position), 30, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, 1, spray_type.Circular));
 							}
 
 							//BULLET SPURT ANGLE
@@ -75,12 +75,12 @@ namespace Outbreak_On_Uranus
 
 							//ADD BLOOD
 							for (int c = 0; c < Gun_Stats.Blood[Bullet[a].Gun]; ++c)
-								Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+								Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 
 							// Small drops are five times as many as the big splats for the same
 							// gun.
 							for (int c = 0; c < Gun_Stats.Blood[Bullet[a].Gun] * 5; ++c)
-								Zombie[b].Blood.Add(new blood(image_blood_drop, Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+								Zombie[b].Blood.Add(new blood(image_blood_drop, Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 
 							//PROPAGATE LARGE PERIMETER AROUND ZOMBIE AREA WITH BLOOD PUDDLES
 							if (MyMath.GetRandomInteger(1, 5) == 1)
@@ -341,13 +341,13 @@ namespace Outbreak_On_Uranus
 					// Rightward saws spin clockwise and draw unmirrored. Leftward ones spin the
 					// other way and draw mirrored.
 					if (Bullet[a].Direction.X > 0)
-						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 					else
-						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
 				}
 				else
 					//NORMAL BULLETS
-					spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 			}
 		}
 
@@ -396,7 +396,7 @@ namespace Outbreak_On_Uranus
 
 									//LET BLOOD FLY
 									for (int c = 0; c < 10; c++)
-										Zombie[b].Blood.Add(new blood(image_glow, Scratch[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Graphics.Color.Lerp(Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
+										Zombie[b].Blood.Add(new blood(image_glow, Scratch[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Color.Lerp(Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
 								}
 								else
 								{
@@ -422,7 +422,7 @@ namespace Outbreak_On_Uranus
 										Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
 
 										//CHOOSE PARTICLE EFFECT
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									}
 
 									//ADD BLOOD DROPS
@@ -432,7 +432,7 @@ namespace Outbreak_On_Uranus
 										Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
 
 										//CHOOSE PARTICLE EFFECT
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									}
 
 									//HERO DAMAGE ROUTINE
@@ -474,14 +474,14 @@ namespace Outbreak_On_Uranus
 				if (Scratch[a].Stage == 0)
 				{
 					//BLOOD STREAK
-					spriteBatch.Draw(image_scratch_line, Scratch[a].Position, null, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch_line.Width / 2, image_scratch_line.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch_line, Scratch[a].Position, null, new Microsoft.Xna.Framework.Color((byte)255, (byte)255, (byte)255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch_line.Width / 2, image_scratch_line.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 
 					//BLACK SLASH
-					spriteBatch.Draw(image_scratch, Scratch[a].Position, null, new Microsoft.Xna.Framework.Graphics.Color(0, 0, 0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(255, 0, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch, Scratch[a].Position, null, new Microsoft.Xna.Framework.Color((byte)0, (byte)0, (byte)0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(255, 0, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 				}
 				else
 					//BLACK SLASH
-					spriteBatch.Draw(image_scratch, Scratch[a].Position + new Microsoft.Xna.Framework.Vector2(MyMath.GetRandomInteger(-1, 1), MyMath.GetRandomInteger(-1, 1)), null, new Microsoft.Xna.Framework.Graphics.Color(0, 0, 0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch, Scratch[a].Position + new Microsoft.Xna.Framework.Vector2(MyMath.GetRandomInteger(-1, 1), MyMath.GetRandomInteger(-1, 1)), null, new Microsoft.Xna.Framework.Color((byte)0, (byte)0, (byte)0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 			}
 		}
 
@@ -528,7 +528,7 @@ namespace Outbreak_On_Uranus
 			for (int a = 0; a < Smog.Count; ++a)
 			{
 				//FADED SMOG
-				spriteBatch.Draw(image_smog, Smog[a].Position, null, new Microsoft.Xna.Framework.Graphics.Color(0, 255, 255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Microsoft.Xna.Framework.MathHelper.Clamp(Smog[a].Position.Y, 0, 360) / 360)), Microsoft.Xna.Framework.MathHelper.ToRadians(Smog[a].Angle), new Microsoft.Xna.Framework.Vector2(image_smog.Width / 2, image_smog.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+				spriteBatch.Draw(image_smog, Smog[a].Position, null, new Microsoft.Xna.Framework.Color((byte)0, (byte)255, (byte)255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Microsoft.Xna.Framework.MathHelper.Clamp(Smog[a].Position.Y, 0, 360) / 360)), Microsoft.Xna.Framework.MathHelper.ToRadians(Smog[a].Angle), new Microsoft.Xna.Framework.Vector2(image_smog.Width / 2, image_smog.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
 			}
 		}
 
@@ -609,7 +609,7 @@ namespace Outbreak_On_Uranus
 
 								//LET BLOOD FLY
 								for (int c = 0; c < 10; c++)
-									Zombie[b].Blood.Add(new blood(image_glow, Slime[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Graphics.Color.Lerp(Microsoft.Xna.Framework.Graphics.Color.White, Microsoft.Xna.Framework.Graphics.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
+									Zombie[b].Blood.Add(new blood(image_glow, Slime[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Color.Lerp(Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
 
 								//BULLET WAS HIT
 								Slime.RemoveAt(a);
@@ -648,19 +648,19 @@ namespace Outbreak_On_Uranus
 
 									//CHOOSE PARTICLE EFFECT
 									if (Slime[a].Number == 0)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Graphics.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									// Number picks the two colours the splat colour is blended
 									// between. A Number above 5 adds no splats.
 									if (Slime[a].Number == 1)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Graphics.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 2)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 3)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Graphics.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 4)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Graphics.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 5)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Graphics.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 								}
 
 								//ADD BLOOD DROPS
@@ -671,19 +671,19 @@ namespace Outbreak_On_Uranus
 
 									//CHOOSE SHAPE USING PARTICLE EFFECT
 									if (Slime[a].Number == 0)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Graphics.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									// The drops use the same colour pairs per Number as the splats
 									// above.
 									if (Slime[a].Number == 1)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Graphics.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 2)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Graphics.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 3)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Graphics.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 4)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Graphics.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 5)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Graphics.Color.Lerp(new Microsoft.Xna.Framework.Graphics.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Graphics.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 								}
 
 								//HERO DAMAGE ROUTINE
@@ -711,7 +711,7 @@ namespace Outbreak_On_Uranus
 			{
 				// Scale grows by 0.05 per frame until it reaches at least 1. Starting from 0, it
 				// takes 20 frames to reach full size.
-				spriteBatch.Draw(image_slime[Slime[a].Number], Slime[a].Position, null, Microsoft.Xna.Framework.Graphics.Color.White, Slime[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_slime[Slime[a].Number].Width / 2, image_slime[Slime[a].Number].Height / 2), Slime[a].Scale, Slime[a].Flip, 0);
+				spriteBatch.Draw(image_slime[Slime[a].Number], Slime[a].Position, null, Microsoft.Xna.Framework.Color.White, Slime[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_slime[Slime[a].Number].Width / 2, image_slime[Slime[a].Number].Height / 2), Slime[a].Scale, Slime[a].Flip, 0);
 			}
 		}
 	}

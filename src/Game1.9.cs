@@ -571,6 +571,20 @@ namespace Outbreak_On_Uranus
             Highscores_Init();
         }
 
+        /// <summary>
+        /// Fills the SCORE column from Score1 and sizes each name to the NAME column: 0.75, as the
+        /// other columns, or smaller so that a long name still ends at x 540 without passing the
+        /// left margin at x 128.
+        /// </summary>
+        private void Highscores_Init()
+        {
+            for (int a = 0; a < Highscore.Score.Length; a++)
+            {
+                Highscore.Display[a] = Highscore.Score[a].Score1.ToString();
+                Highscore.Scale[a] = Math.Min(0.75f, 412f / Math.Max(1f, Font.MeasureString(Highscore.Score[a].Name).X));
+            }
+        }
+
         private void Save_Set()
         {
             for (int i = 0; i < Highscore.Score.Length; i++)

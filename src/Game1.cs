@@ -20,7 +20,7 @@ namespace Outbreak_On_Uranus {
         int Score1;
         int Score2;
         bool DataLoaded;
-        bool Uses_Data;
+        bool Uses_Data = true;
         bool Signed_In;
         error Error = new error();
         mirovia MIROVIA = new mirovia();
@@ -181,7 +181,7 @@ namespace Outbreak_On_Uranus {
         message Message = new message();
         ending Ending = new ending();
         Color Gun_Colour;
-        Color[] Fire_Color = new Color[] { Color.White,Color.Yellow,Color.Orange,Color.Red,Color.TransparentBlack };
+        Color[] Fire_Color = new Color[] { Color.White,Color.Yellow,Color.Orange,Color.Red,Color.Transparent };
         Video video;
         VideoPlayer video_player = new VideoPlayer();
 
@@ -262,7 +262,7 @@ namespace Outbreak_On_Uranus {
 
         protected override void Draw(GameTime gameTime) {
             GraphicsDevice.Clear(Color.Black);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
             if (State == state.Load) {
                 spriteBatch.Draw(image_loading,Vector2.Zero,Color.White);
                 // Load_Counter runs 0..21 across the 22 steps, so 22 is the divisor; e.g. after
@@ -292,7 +292,7 @@ namespace Outbreak_On_Uranus {
             }
             FadeScreen();
             // Fade is cast to byte for alpha, so FadeScreen must keep it within 0..255.
-            if (Fade > 0) spriteBatch.Draw(image_box,new Rectangle(0,0,1280,720),new Color(0,0,0,(byte)Fade));
+            if (Fade > 0) spriteBatch.Draw(image_box,new Rectangle(0,0,1280,720),new Color((byte)0,(byte)0,(byte)0,(byte)Fade));
             spriteBatch.End();
             base.Draw(gameTime);
         }

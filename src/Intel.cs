@@ -14,7 +14,7 @@ namespace Outbreak_On_Uranus
         Play,
         MIROVIA,
         Splash,
-
+        Null,
         Highscores
     }
     
