@@ -69,9 +69,10 @@ namespace Outbreak_On_Uranus {
                             // pixels are written as the shader returns them rather than blended
                             // over the target.
                             spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.Opaque, null, null, null, effect);
-                            // Texture slot 1 carries the wound mask; slot 0 is set by spriteBatch
+                            // Texture slot 1 carries the wound mask, through the effect's
+                            // parameter that the pass sets it from; slot 0 is set by spriteBatch
                             // to the face being drawn.
-                            GraphicsDevice.Textures[1] = Zombie[i].Wound_Layer;
+                            effect.Parameters["WoundTexture"].SetValue(Zombie[i].Wound_Layer);
                             // Face selects the face1 or face2 art; any value other than 0 uses
                             // face2.
                             if (Zombie[i].Face == 0) { spriteBatch.Draw(image_face1[Zombie[i].Number], Vector2.Zero, null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
