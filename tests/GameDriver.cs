@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -85,13 +87,13 @@ namespace Outbreak_On_Uranus.Tests
 
         public void Axis(int pad, int axis, short value) { SDL_JoystickSetVirtualAxis(Pad(pad), axis, value); }
 
-        /// <summary>Presses and releases a button, a few frames each.</summary>
+        /// <summary>Presses a button for one frame and lets it go.</summary>
         public void Tap(int button, int pad = 0)
         {
             Hold(pad, button, true);
-            Frames(3);
+            Frames(1);
             Hold(pad, button, false);
-            Frames(3);
+            Frames(2);
         }
 
         public T Get<T>(string name)
@@ -148,30 +150,35 @@ namespace Outbreak_On_Uranus.Tests
             if (!Until(() => Settled("Play"))) throw new TimeoutException("play");
         }
 
-        /// <summary>Waits for the Guide's message box with this title and answers it by mouse.</summary>
+        /// <summary>Waits for the Guide's message box with this title and clicks one of its buttons.</summary>
         public void AnswerBox(string title, int button, int buttons)
         {
-            string window = "";
-            Until(() => (window = Xdotool("search --name \"^" + title + "$\"")) != "", 600);
-            string[] size = Xdotool("getwindowgeometry --shell " + window).Split('\n');
-            int width = int.Parse(size[3].Substring(6)), height = int.Parse(size[4].Substring(7));
+            Match box = Match.Empty;
+            Until(() => (box = Regex.Match(Run("xwininfo", "-root -tree"), "\"" + title + "\": \\(\\)\\s+(\\d+)x(\\d+)\\+(-?\\d+)\\+(-?\\d+)")).Success, 600);
+            if (!box.Success) throw new TimeoutException(title);
+            int[] at = { int.Parse(box.Groups[1].Value), int.Parse(box.Groups[2].Value), int.Parse(box.Groups[3].Value), int.Parse(box.Groups[4].Value) };
             // SDL lays equal buttons out left to right, centred along the bottom edge.
-            int x = width / 2 + (2 * button - (buttons - 1)) * 30;
-            Xdotool("mousemove --window " + window + " " + x + " " + (height - 20) + " click 1");
+            Run("xdotool", "mousemove " + (at[2] + at[0] / 2 + (2 * button - (buttons - 1)) * 30) + " " + (at[3] + at[1] - 20) + " click 1");
             Until(() => !Guide.IsVisible, 600);
         }
 
-        static string Xdotool(string args)
+        static string Run(string program, string args)
         {
-            Process process = Process.Start(new ProcessStartInfo("xdotool", args) { RedirectStandardOutput = true });
-            string output = process.StandardOutput.ReadToEnd().Trim();
+            Process process = Process.Start(new ProcessStartInfo(program, args) { RedirectStandardOutput = true });
+            string output = process.StandardOutput.ReadToEnd();
             process.WaitForExit();
-            return output.Split('\n')[0] == "" ? "" : output;
+            return output;
         }
 
         public void Dispose()
         {
+            // A box a failed test left open would hold every later game.
+            if (Guide.IsVisible) AnswerBox(Of<string>(Get<object>("Error"), "Title"), 0, Of<System.Collections.Generic.List<string>>(Get<object>("Error"), "Buttons").Count);
             Game.Dispose();
+            // MonoGame shuts OpenAL down with the game but keeps it marked as started, so the next
+            // game of this process would have no sound system.
+            FieldInfo sound = typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static);
+            sound.SetValue(null, Enum.ToObject(sound.FieldType, 0));
         }
     }
 }
