@@ -197,6 +197,14 @@ namespace Outbreak_On_Uranus
                             // state lasts.
                             if (GameOver_Counter > 0) GameOver_Counter--;
                         }
+                        // Once a won level or a run-down game over shows its X, Control_Ending
+                        // takes it; a name entry so begun runs every frame until it fades out.
+                        if (Highscore.New) Highscores_Name_Entry();
+                        else if (Win || (Lose && GameOver_Counter == 0))
+                        {
+                            Control_Ending(Player1);
+                            if (Player2 != -1) Control_Ending(Player2);
+                        }
                     }
                 }
             }

@@ -107,6 +107,10 @@ namespace Outbreak_On_Uranus
 								//FLAG ZOMBIE TO DIE
 								Zombie[b].Is_Dying = true;
 
+								//SCORE A POINT; CHAIN KEEPS THE LONGEST RUN OF KILLS NO HERO WAS HURT IN
+								++Score1;
+								if (++Chain > Score2) Score2 = Chain;
+
 								//BOSS OR NORMAL?
 								if (Zombie[b].Number > 47)
 								{

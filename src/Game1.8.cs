@@ -81,6 +81,11 @@ namespace Outbreak_On_Uranus
                             Zombie[b].Voice = MySoundBank.GetCue("click");
                             MySoundBank.PlayCue("death");
 
+                            // Each kill scores a point and lengthens the chain, which Hero_Damage
+                            // breaks; Score2 (CHAIN) keeps the longest chain of the game.
+                            Score1++;
+                            if (++Chain > Score2) Score2 = Chain;
+
                             // Zombies numbered 48 and above are treated as the boss, and killing
                             // one ends the level.
                             if (Zombie[b].Number > 47)
@@ -431,6 +436,16 @@ namespace Outbreak_On_Uranus
             }
 
             Music.Play();
+
+            // A trial game goes no further than its first level, so its win is the trial's end:
+            // the unlock screen shows instead of going on, and a playing flamer cue is paused for
+            // Check_Trial_Mode to resume once the game is bought.
+            if (Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode)
+            {
+                Unlock_Game = true;
+                if (Zombie[Player1].Flamer.IsPlaying) Zombie[Player1].Flamer.Pause();
+                if (Player2 != -1 && Zombie[Player2].Flamer.IsPlaying) Zombie[Player2].Flamer.Pause();
+            }
         }
 
         void Control_Pause_Exit(int player)
@@ -513,10 +528,18 @@ namespace Outbreak_On_Uranus
 
             if (Control.Buttons.X == ButtonState.Pressed && !Zombie[player].X_Pressed)
             {
-                FadeTo(state.Title);
-                // This sets the shared X_Pressed, not the player's own flag, so
-                // Zombie[player].X_Pressed is never set here.
+                // X leaves the ending for the title, starts the name entry after a game over, or
+                // goes on from a won level: to the next, or after the ninth (Level 8) to the
+                // ending.
+                if (End) FadeTo(state.Title);
+                else if (Lose) Highscores_Name_Entry();
+                else if (Level < 8) FadeTo(state.Play);
+                else End = true;
+                // The shared X_Pressed keeps this press from joining player 2 on the title, and
+                // both players' own flags keep it from also leaving the ending it has just begun.
                 X_Pressed = true;
+                Zombie[Player1].X_Pressed = true;
+                if (Player2 != -1) Zombie[Player2].X_Pressed = true;
             }
         }
 
@@ -543,6 +566,8 @@ namespace Outbreak_On_Uranus
         void Hero_Damage(int z, int damage, int hit, bool big_hit)
         {
             Zombie[z].Life -= damage;
+            // Any hurt hero breaks the kill chain (CHAIN in the highscore table).
+            Chain = 0;
 
             if (Zombie[z].Life <= 0f)
             {

@@ -19,6 +19,7 @@ namespace Outbreak_On_Uranus {
         SpriteFont Font;
         int Score1;
         int Score2;
+        int Chain;
         bool DataLoaded;
         bool Uses_Data = true;
         bool Signed_In;
@@ -439,6 +440,9 @@ namespace Outbreak_On_Uranus {
         private void Init_Title() {
             if (Music.IsPaused) Music.Resume();
             Menu_Selection = 0;
+            Score1 = 0;
+            Score2 = 0;
+            Chain = 0;
             Level = -1;
             Secondary_Pad = -1;
             Player1_Lives = 9;

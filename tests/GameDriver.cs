@@ -172,8 +172,9 @@ namespace Outbreak_On_Uranus.Tests
 
         public void Dispose()
         {
-            // A box a failed test left open would hold every later game.
-            if (Guide.IsVisible) AnswerBox(Of<string>(Get<object>("Error"), "Title"), 0, Of<System.Collections.Generic.List<string>>(Get<object>("Error"), "Buttons").Count);
+            // A box a failed test left open would hold every later game: SDL shows it from a
+            // child process, and ending that child closes it.
+            if (Guide.IsVisible) Run("pkill", "-P " + Environment.ProcessId);
             Game.Dispose();
             // MonoGame shuts OpenAL down with the game but keeps it marked as started, so the next
             // game of this process would have no sound system.
