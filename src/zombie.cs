@@ -17,7 +17,7 @@ namespace Outbreak_On_Uranus {
     class zombie {
         public bool Wounded = true, Is_Dying = false, Is_Dead = false, Hit_Right, Can_Slime, Is_Picking_Up_Drop = false,
             Big_Hit, Clap, Show_Help, Walk12, Remove = false, Auto_Aim = false;
-        public int Number, Penetration, Slime_Counter, Flame_Counter, Drop, Ammo, Hit_Radius, Scratch_Max = 60,
+        public int Number, Penetration, Slime_Counter, Flame_Counter, Drop, Ammo, Hit_Radius, Scratch_Max = 60, Scratch_Counter,
             Clap_Counter = 0, Death_Wait = 600, Face, Help = 600, VO_Delay = 180, Help_Rot, Slime_Offset, Shake,
             Slime_Number;
         public float Hit = 0, Distance, Rotation, Sort_Counter = 0, Slime_Speed, Life, Life_Max, Speed, Death_Counter = 30,
