@@ -15,19 +15,15 @@ namespace Outbreak_On_Uranus.Tests
 
         static object Player(GameDriver game, int n = 1) { return Zombies(game)[game.Get<int>("Player" + n)]; }
 
-        static T F<T>(object o, string name) { return GameDriver.Of<T>(o, name); }
-
-        static void S(object o, string name, object value) { GameDriver.SetOf(o, name, value); }
-
         /// <summary>Play with the controls banner gone and no spawns, drops or specials of their own.</summary>
         static GameDriver Play(bool trial = true)
         {
             GameDriver game = new GameDriver(trial);
             game.ToPlay();
-            S(game.Get<object>("Message"), "Active", false);
+            GameDriver.SetOf(game.Get<object>("Message"), "Active", false);
             object stream = game.Get<object>("Stream");
             foreach (string counter in new[] { "Release_Counter", "Drop_Counter", "Special_Counter" })
-                S(stream, counter, 100000);
+                GameDriver.SetOf(stream, counter, 100000);
             return game;
         }
 
@@ -35,14 +31,14 @@ namespace Outbreak_On_Uranus.Tests
         static object Spawn(GameDriver game, int type, float x, float y)
         {
             object stream = game.Get<object>("Stream");
-            S(stream, "Zombie_Min", type);
-            S(stream, "Zombie_Max", type);
-            S(stream, "Release_Counter", 1);
+            GameDriver.SetOf(stream, "Zombie_Min", type);
+            GameDriver.SetOf(stream, "Zombie_Max", type);
+            GameDriver.SetOf(stream, "Release_Counter", 1);
             game.Frames(1);
-            S(stream, "Release_Counter", 100000);
+            GameDriver.SetOf(stream, "Release_Counter", 100000);
             object z = Zombies(game)[Zombies(game).Count - 1];
-            Assert.Equal(type, F<int>(z, "Number"));
-            S(z, "Position", new Vector2(x, y));
+            Assert.Equal(type, GameDriver.Of<int>(z, "Number"));
+            GameDriver.SetOf(z, "Position", new Vector2(x, y));
             return z;
         }
 
@@ -52,32 +48,32 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play())
             {
                 object p = Player(game);
-                Vector2 start = F<Vector2>(p, "Position");
-                Assert.Equal(SpriteEffects.FlipHorizontally, F<SpriteEffects>(p, "Flip"));
+                Vector2 start = GameDriver.Of<Vector2>(p, "Position");
+                Assert.Equal(SpriteEffects.FlipHorizontally, GameDriver.Of<SpriteEffects>(p, "Flip"));
                 game.Axis(0, GameDriver.LeftX, -32767);
                 game.Frames(20);
-                Assert.True(F<Vector2>(p, "Position").X < start.X - 80);
-                Assert.Equal(SpriteEffects.None, F<SpriteEffects>(p, "Flip"));
+                Assert.True(GameDriver.Of<Vector2>(p, "Position").X < start.X - 80);
+                Assert.Equal(SpriteEffects.None, GameDriver.Of<SpriteEffects>(p, "Flip"));
                 game.Axis(0, GameDriver.LeftX, 0);
                 game.Axis(0, GameDriver.LeftY, -32767);
                 game.Frames(100);
                 // Held within the band the zombies walk in; standing still keeps the facing.
-                Assert.Equal(157, F<Vector2>(p, "Position").Y);
-                Assert.Equal(SpriteEffects.None, F<SpriteEffects>(p, "Flip"));
+                Assert.Equal(157, GameDriver.Of<Vector2>(p, "Position").Y);
+                Assert.Equal(SpriteEffects.None, GameDriver.Of<SpriteEffects>(p, "Flip"));
             }
         }
 
         /// <summary>Puts a drop of this gun where the player stands and waits for the pickup.</summary>
         static void Take(GameDriver game, int gun)
         {
-            S(game.Get<object>("Stream"), "Drop_Counter", 1);
+            GameDriver.SetOf(game.Get<object>("Stream"), "Drop_Counter", 1);
             game.Frames(1);
             IList drops = game.Get<IList>("Drop");
             object drop = drops[drops.Count - 1];
-            S(drop, "Gun", gun);
-            S(drop, "Position", F<Vector2>(Player(game), "Position"));
-            Assert.True(game.Until(() => F<int>(Player(game), "Gun") == gun, 3));
-            Assert.True(F<bool>(drop, "Picked_Up"));
+            GameDriver.SetOf(drop, "Gun", gun);
+            GameDriver.SetOf(drop, "Position", GameDriver.Of<Vector2>(Player(game), "Position"));
+            Assert.True(game.Until(() => GameDriver.Of<int>(Player(game), "Gun") == gun, 3));
+            Assert.True(GameDriver.Of<bool>(drop, "Picked_Up"));
         }
 
         [Fact]
@@ -87,40 +83,40 @@ namespace Outbreak_On_Uranus.Tests
             {
                 object p = Player(game);
                 object stats = Activator.CreateInstance(typeof(Game1).Assembly.GetType("Outbreak_On_Uranus.gun_stats"));
-                int[] reload = F<int[]>(stats, "Reload"), ammo = F<int[]>(stats, "Ammo");
+                int[] reload = GameDriver.Of<int[]>(stats, "Reload"), ammo = GameDriver.Of<int[]>(stats, "Ammo");
                 game.Axis(0, GameDriver.RightTrigger, 32767);
                 game.Frames(1);
                 object shot = game.Get<IList>("Bullet").Cast<object>().Last();
-                Assert.Equal(0, F<int>(shot, "Gun"));
-                Assert.True(F<Vector2>(shot, "Direction").X > 0);
+                Assert.Equal(0, GameDriver.Of<int>(shot, "Gun"));
+                Assert.True(GameDriver.Of<Vector2>(shot, "Direction").X > 0);
                 Assert.Equal(1, game.Get<IList>("Flare").Count);
                 game.Frames(reload[0]);
                 Assert.Equal(2, game.Get<IList>("Bullet").Count);
-                Assert.Equal(0, F<int>(p, "Ammo"));
+                Assert.Equal(0, GameDriver.Of<int>(p, "Ammo"));
                 for (int gun = 1; gun < 7; gun++)
                 {
                     game.Axis(0, GameDriver.RightTrigger, 0);
-                    game.Frames(reload[F<int>(p, "Gun")]);
+                    game.Frames(reload[GameDriver.Of<int>(p, "Gun")]);
                     Take(game, gun);
-                    Assert.Equal(ammo[gun], F<int>(p, "Ammo"));
+                    Assert.Equal(ammo[gun], GameDriver.Of<int>(p, "Ammo"));
                     int fires = game.Get<IList>("Fire").Count;
                     game.Axis(0, GameDriver.RightTrigger, 32767);
                     game.Frames(1);
                     if (gun == 5)
                     {
                         Assert.Equal(fires + 1, game.Get<IList>("Fire").Count);
-                        Assert.True(F<Cue>(p, "Flamer").IsPlaying);
+                        Assert.True(GameDriver.Of<Cue>(p, "Flamer").IsPlaying);
                     }
                     else
-                        Assert.Equal(gun, F<int>(game.Get<IList>("Bullet").Cast<object>().Last(), "Gun"));
-                    Assert.Equal(ammo[gun] - 1, F<int>(p, "Ammo"));
-                    Assert.Equal(reload[gun], F<int>(p, "Reload"));
-                    S(p, "Ammo", 1);
-                    Assert.True(game.Until(() => F<int>(p, "Gun") == 0, reload[gun] + 2));
+                        Assert.Equal(gun, GameDriver.Of<int>(game.Get<IList>("Bullet").Cast<object>().Last(), "Gun"));
+                    Assert.Equal(ammo[gun] - 1, GameDriver.Of<int>(p, "Ammo"));
+                    Assert.Equal(reload[gun], GameDriver.Of<int>(p, "Reload"));
+                    GameDriver.SetOf(p, "Ammo", 1);
+                    Assert.True(game.Until(() => GameDriver.Of<int>(p, "Gun") == 0, reload[gun] + 2));
                     game.Frames(1);
                     // A paused cue still counts as playing.
                     if (gun == 5)
-                        Assert.True(F<Cue>(p, "Flamer").IsPaused);
+                        Assert.True(GameDriver.Of<Cue>(p, "Flamer").IsPaused);
                 }
             }
         }
@@ -134,23 +130,23 @@ namespace Outbreak_On_Uranus.Tests
                 Type type = typeof(Game1).Assembly.GetType("Outbreak_On_Uranus.special_type");
                 for (int t = 0; t < 3; t++)
                 {
-                    S(game.Get<object>("Stream"), "Special_Counter", 1);
+                    GameDriver.SetOf(game.Get<object>("Stream"), "Special_Counter", 1);
                     game.Frames(1);
                     object special = game.Get<IList>("Special").Cast<object>().Single();
-                    S(special, "Type", Enum.ToObject(type, t));
-                    S(special, "Position", F<Vector2>(p, "Position") + new Vector2(50, 30));
+                    GameDriver.SetOf(special, "Type", Enum.ToObject(type, t));
+                    GameDriver.SetOf(special, "Position", GameDriver.Of<Vector2>(p, "Position") + new Vector2(50, 30));
                     game.Frames(1);
                     Assert.Empty(game.Get<IList>("Special"));
                 }
                 Assert.Equal(10, game.Get<int>("Player1_Lives"));
-                Assert.True(F<int>(p, "Double_Damage_Counter") > 590);
-                Assert.True(F<int>(p, "Invincible_Counter") > 590);
+                Assert.True(GameDriver.Of<int>(p, "Double_Damage_Counter") > 590);
+                Assert.True(GameDriver.Of<int>(p, "Invincible_Counter") > 590);
                 game.Axis(0, GameDriver.RightTrigger, 32767);
                 game.Frames(1);
-                Assert.Equal(3f, F<float>(game.Get<IList>("Bullet").Cast<object>().Last(), "Damage"));
-                int rot = F<int>(p, "Invincible_Rot");
+                Assert.Equal(3f, GameDriver.Of<float>(game.Get<IList>("Bullet").Cast<object>().Last(), "Damage"));
+                int rot = GameDriver.Of<int>(p, "Invincible_Rot");
                 game.Frames(1);
-                Assert.NotEqual(rot, F<int>(p, "Invincible_Rot"));
+                Assert.NotEqual(rot, GameDriver.Of<int>(p, "Invincible_Rot"));
             }
         }
 
@@ -160,30 +156,30 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play())
             {
                 object p = Player(game);
-                object z = Spawn(game, 1, F<Vector2>(p, "Position").X + 100, F<Vector2>(p, "Position").Y);
-                S(z, "Direction", Vector2.Zero);
+                object z = Spawn(game, 1, GameDriver.Of<Vector2>(p, "Position").X + 100, GameDriver.Of<Vector2>(p, "Position").Y);
+                GameDriver.SetOf(z, "Direction", Vector2.Zero);
                 Assert.True(game.Until(() => game.Get<IList>("Scratch").Count == 1, 2));
-                Assert.True(game.Until(() => F<float>(p, "Life") == 14, 10));
-                Assert.NotEmpty(F<IList>(p, "Wound"));
+                Assert.True(game.Until(() => GameDriver.Of<float>(p, "Life") == 14, 10));
+                Assert.NotEmpty(GameDriver.Of<IList>(p, "Wound"));
                 // Scratch_Max frames go by before the next scratch.
                 game.Frames(50);
-                Assert.Equal(14, F<float>(p, "Life"));
-                S(p, "Life", 1f);
-                Assert.True(game.Until(() => F<bool>(p, "Is_Dying"), 20));
-                S(z, "Remove", true);
-                Assert.True(game.Until(() => F<bool>(p, "Is_Dead"), 40));
-                Assert.Equal(90, Math.Abs(F<float>(p, "Rotation")));
-                Assert.True(game.Until(() => !F<bool>(p, "Is_Dead"), 130));
+                Assert.Equal(14, GameDriver.Of<float>(p, "Life"));
+                GameDriver.SetOf(p, "Life", 1f);
+                Assert.True(game.Until(() => GameDriver.Of<bool>(p, "Is_Dying"), 20));
+                GameDriver.SetOf(z, "Remove", true);
+                Assert.True(game.Until(() => GameDriver.Of<bool>(p, "Is_Dead"), 40));
+                Assert.Equal(90, Math.Abs(GameDriver.Of<float>(p, "Rotation")));
+                Assert.True(game.Until(() => !GameDriver.Of<bool>(p, "Is_Dead"), 130));
                 Assert.Equal(8, game.Get<int>("Player1_Lives"));
-                Assert.Equal(15, F<float>(p, "Life"));
-                Assert.Empty(F<IList>(p, "Wound"));
-                Assert.Equal(0f, F<float>(p, "Rotation"));
+                Assert.Equal(15, GameDriver.Of<float>(p, "Life"));
+                Assert.Empty(GameDriver.Of<IList>(p, "Wound"));
+                Assert.Equal(0f, GameDriver.Of<float>(p, "Rotation"));
                 int[] flash = new int[6];
                 for (int i = 0; i < 6; i++, game.Frames(1))
-                    flash[i] = F<int>(p, "Spawn_Flash");
+                    flash[i] = GameDriver.Of<int>(p, "Spawn_Flash");
                 Assert.Contains(flash, f => f < 3);
                 Assert.Contains(flash, f => f >= 3);
-                Assert.True(F<int>(p, "Spawn_Timer") > 0);
+                Assert.True(GameDriver.Of<int>(p, "Spawn_Timer") > 0);
                 Assert.False(game.Get<bool>("Lose"));
             }
         }
@@ -197,7 +193,7 @@ namespace Outbreak_On_Uranus.Tests
                 game.Call("Hero_Damage", game.Get<int>("Player1"), 100, 5, false);
                 Assert.True(game.Until(() => game.Get<bool>("Player1_Final_Dead"), 200));
                 Assert.True(game.Get<bool>("Lose"));
-                Assert.True(F<bool>(Player(game), "Is_Dead"));
+                Assert.True(GameDriver.Of<bool>(Player(game), "Is_Dead"));
             }
         }
 
@@ -212,19 +208,19 @@ namespace Outbreak_On_Uranus.Tests
                 Assert.True(game.Until(() => game.Settled("Play")));
                 Assert.Equal(1, game.Get<int>("Player2"));
                 object one = Player(game), two = Player(game, 2);
-                Assert.Equal(1, F<int>(two, "Pad"));
-                Vector2 start1 = F<Vector2>(one, "Position"), start2 = F<Vector2>(two, "Position");
+                Assert.Equal(1, GameDriver.Of<int>(two, "Pad"));
+                Vector2 start1 = GameDriver.Of<Vector2>(one, "Position"), start2 = GameDriver.Of<Vector2>(two, "Position");
                 game.Axis(1, GameDriver.LeftX, -32767);
                 game.Axis(1, GameDriver.RightTrigger, 32767);
                 game.Frames(10);
                 game.Axis(1, GameDriver.LeftX, 0);
                 game.Axis(1, GameDriver.RightTrigger, 0);
-                Assert.Equal(start1, F<Vector2>(one, "Position"));
-                Assert.True(F<Vector2>(two, "Position").X < start2.X - 40);
-                Assert.All(game.Get<IList>("Bullet").Cast<object>(), b => Assert.Equal(1, F<int>(b, "Player")));
+                Assert.Equal(start1, GameDriver.Of<Vector2>(one, "Position"));
+                Assert.True(GameDriver.Of<Vector2>(two, "Position").X < start2.X - 40);
+                Assert.All(game.Get<IList>("Bullet").Cast<object>(), b => Assert.Equal(1, GameDriver.Of<int>(b, "Player")));
                 game.Axis(0, GameDriver.RightTrigger, 32767);
                 game.Frames(1);
-                Assert.Equal(0, F<int>(game.Get<IList>("Bullet").Cast<object>().Last(), "Player"));
+                Assert.Equal(0, GameDriver.Of<int>(game.Get<IList>("Bullet").Cast<object>().Last(), "Player"));
                 game.Set("Player2_Lives", 0);
                 game.Call("Hero_Damage", game.Get<int>("Player2"), 100, 5, false);
                 Assert.True(game.Until(() => game.Get<bool>("Player2_Final_Dead"), 200));
@@ -241,17 +237,17 @@ namespace Outbreak_On_Uranus.Tests
                 object p = Player(game);
                 game.Tap(GameDriver.Start);
                 Assert.True(game.Get<bool>("Pause"));
-                Vector2 at = F<Vector2>(p, "Position");
+                Vector2 at = GameDriver.Of<Vector2>(p, "Position");
                 game.Axis(0, GameDriver.LeftX, 32767);
                 game.Frames(5);
                 game.Axis(0, GameDriver.LeftX, 0);
-                Assert.Equal(at, F<Vector2>(p, "Position"));
+                Assert.Equal(at, GameDriver.Of<Vector2>(p, "Position"));
                 game.Tap(GameDriver.A);
-                Assert.Equal(0f, F<float>(game.Get<object>("video_player"), "Volume"));
+                Assert.Equal(0f, GameDriver.Of<float>(game.Get<object>("video_player"), "Volume"));
                 game.Tap(GameDriver.B);
                 Assert.False(game.Get<bool>("Pause"));
                 game.Tap(GameDriver.Back);
-                Assert.Equal("QUIT GAME?", F<string>(game.Get<object>("Error"), "Text"));
+                Assert.Equal("QUIT GAME?", GameDriver.Of<string>(game.Get<object>("Error"), "Text"));
                 game.AnswerBox("WARNING", 1, 2);
                 Assert.True(game.Until(() => game.Settled("Title")));
             }
@@ -263,14 +259,14 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play())
             {
                 object z = Spawn(game, 0, -86, 300);
-                S(z, "Direction", new Vector2(4, 0));
+                GameDriver.SetOf(z, "Direction", new Vector2(4, 0));
                 game.Frames(10);
-                Assert.Equal(-46, F<Vector2>(z, "Position").X, 1);
-                Assert.Equal(SpriteEffects.FlipHorizontally, F<SpriteEffects>(z, "Flip"));
-                S(z, "Position", new Vector2(1360, 300));
+                Assert.Equal(-46, GameDriver.Of<Vector2>(z, "Position").X, 1);
+                Assert.Equal(SpriteEffects.FlipHorizontally, GameDriver.Of<SpriteEffects>(z, "Flip"));
+                GameDriver.SetOf(z, "Position", new Vector2(1360, 300));
                 game.Frames(3);
                 Assert.DoesNotContain(z, Zombies(game).Cast<object>());
-                Assert.True(F<bool>(Player(game), "Is_Player"));
+                Assert.True(GameDriver.Of<bool>(Player(game), "Is_Player"));
             }
         }
 
@@ -280,21 +276,21 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play())
             {
                 object p = Player(game);
-                object z = Spawn(game, 10, F<Vector2>(p, "Position").X + 400, F<Vector2>(p, "Position").Y);
-                S(z, "Direction", Vector2.Zero);
-                S(p, "Gun", 3);
-                S(p, "Ammo", 10);
+                object z = Spawn(game, 10, GameDriver.Of<Vector2>(p, "Position").X + 400, GameDriver.Of<Vector2>(p, "Position").Y);
+                GameDriver.SetOf(z, "Direction", Vector2.Zero);
+                GameDriver.SetOf(p, "Gun", 3);
+                GameDriver.SetOf(p, "Ammo", 10);
                 game.Axis(0, GameDriver.RightTrigger, 32767);
                 game.Frames(1);
                 game.Axis(0, GameDriver.RightTrigger, 0);
-                Assert.True(game.Until(() => F<float>(z, "Hit") > 0, 10));
-                Assert.True(F<int>(z, "Shake") > 0);
-                Assert.NotEmpty(F<IList>(z, "Blood"));
-                float x = F<Vector2>(z, "Position").X;
+                Assert.True(game.Until(() => GameDriver.Of<float>(z, "Hit") > 0, 10));
+                Assert.True(GameDriver.Of<int>(z, "Shake") > 0);
+                Assert.NotEmpty(GameDriver.Of<IList>(z, "Blood"));
+                float x = GameDriver.Of<Vector2>(z, "Position").X;
                 game.Frames(25);
-                Assert.True(F<Vector2>(z, "Position").X > x + 100);
-                Assert.Equal(0f, F<float>(z, "Hit"));
-                Assert.Equal(0, F<int>(z, "Shake"));
+                Assert.True(GameDriver.Of<Vector2>(z, "Position").X > x + 100);
+                Assert.Equal(0f, GameDriver.Of<float>(z, "Hit"));
+                Assert.Equal(0, GameDriver.Of<int>(z, "Shake"));
             }
         }
 
@@ -304,26 +300,26 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play())
             {
                 object p = Player(game);
-                Vector2 at = F<Vector2>(p, "Position");
+                Vector2 at = GameDriver.Of<Vector2>(p, "Position");
                 object z = Spawn(game, 3, at.X + 300, at.Y);
-                S(z, "Direction", new Vector2(-0.01f, 0));
-                S(z, "Slime_Counter", 0);
-                S(z, "Slime_Spray_Delay", 0);
+                GameDriver.SetOf(z, "Direction", new Vector2(-0.01f, 0));
+                GameDriver.SetOf(z, "Slime_Counter", 0);
+                GameDriver.SetOf(z, "Slime_Spray_Delay", 0);
                 game.Frames(1);
                 object slime = game.Get<IList>("Slime").Cast<object>().Single();
                 // Type 3 spits at 85 degrees facing right, so at 275 facing left.
-                Vector2 d = F<Vector2>(slime, "Direction");
+                Vector2 d = GameDriver.Of<Vector2>(slime, "Direction");
                 Assert.Equal(-0.996f, d.X, 2);
                 Assert.Equal(-0.087f, d.Y, 2);
-                Assert.Equal(180, F<int>(z, "Slime_Spray_Delay"));
-                Assert.True(game.Until(() => F<float>(p, "Life") == 13, 100));
-                Assert.NotEmpty(F<IList>(p, "Wound"));
+                Assert.Equal(180, GameDriver.Of<int>(z, "Slime_Spray_Delay"));
+                Assert.True(game.Until(() => GameDriver.Of<float>(p, "Life") == 13, 100));
+                Assert.NotEmpty(GameDriver.Of<IList>(p, "Wound"));
 
                 object aim = Spawn(game, 9, at.X - 200, at.Y - 150);
-                S(aim, "Slime_Counter", 0);
-                S(aim, "Slime_Spray_Delay", 0);
+                GameDriver.SetOf(aim, "Slime_Counter", 0);
+                GameDriver.SetOf(aim, "Slime_Spray_Delay", 0);
                 game.Frames(1);
-                d = F<Vector2>(game.Get<IList>("Slime").Cast<object>().Last(), "Direction");
+                d = GameDriver.Of<Vector2>(game.Get<IList>("Slime").Cast<object>().Last(), "Direction");
                 Assert.Equal(0.8f, d.X, 1);
                 Assert.Equal(0.6f, d.Y, 1);
             }
@@ -336,18 +332,18 @@ namespace Outbreak_On_Uranus.Tests
             {
                 object p = Player(game);
                 object z = Spawn(game, 1, 900, 200);
-                S(z, "Direction", Vector2.Zero);
+                GameDriver.SetOf(z, "Direction", Vector2.Zero);
                 game.Frames(1);
                 // Higher on the screen, it sorts in front of the player in the list.
                 Assert.Equal(0, Zombies(game).IndexOf(z));
                 Assert.Equal(1, game.Get<int>("Player1"));
-                S(z, "Hit_Right", true);
-                S(z, "Is_Dying", true);
-                Assert.True(game.Until(() => F<bool>(z, "Is_Dead"), 40));
-                Assert.Equal(90f, F<float>(z, "Rotation"));
-                S(z, "Death_Wait", 5);
+                GameDriver.SetOf(z, "Hit_Right", true);
+                GameDriver.SetOf(z, "Is_Dying", true);
+                Assert.True(game.Until(() => GameDriver.Of<bool>(z, "Is_Dead"), 40));
+                Assert.Equal(90f, GameDriver.Of<float>(z, "Rotation"));
+                GameDriver.SetOf(z, "Death_Wait", 5);
                 game.Frames(10);
-                Assert.InRange(F<float>(z, "Death_Counter"), 1, 29);
+                Assert.InRange(GameDriver.Of<float>(z, "Death_Counter"), 1, 29);
                 Assert.True(game.Until(() => !Zombies(game).Contains(z), 40));
                 Assert.Equal(0, game.Get<int>("Player1"));
                 Assert.Same(p, Player(game));
@@ -363,11 +359,11 @@ namespace Outbreak_On_Uranus.Tests
                 game.ToMenu();
                 game.Tap(GameDriver.X, 1);
                 Assert.True(game.Until(() => game.Settled("Play")));
-                S(game.Get<object>("Message"), "Active", false);
+                GameDriver.SetOf(game.Get<object>("Message"), "Active", false);
                 object one = Player(game), two = Player(game, 2);
                 object high = Spawn(game, 1, 600, 200), low = Spawn(game, 1, 600, 500);
-                S(high, "Direction", Vector2.Zero);
-                S(low, "Direction", Vector2.Zero);
+                GameDriver.SetOf(high, "Direction", Vector2.Zero);
+                GameDriver.SetOf(low, "Direction", Vector2.Zero);
                 game.Axis(1, GameDriver.LeftY, -32767);
                 game.Frames(50);
                 game.Axis(1, GameDriver.LeftY, 0);
@@ -376,7 +372,7 @@ namespace Outbreak_On_Uranus.Tests
                 Assert.Equal(new[] { two, high, one, low }, Zombies(game).Cast<object>());
                 Assert.Same(one, Player(game));
                 Assert.Same(two, Player(game, 2));
-                S(high, "Remove", true);
+                GameDriver.SetOf(high, "Remove", true);
                 game.Axis(1, GameDriver.LeftY, 32767);
                 game.Frames(80);
                 game.Axis(1, GameDriver.LeftY, 0);
@@ -392,33 +388,33 @@ namespace Outbreak_On_Uranus.Tests
             using (GameDriver game = Play(trial: false))
             {
                 object p = Player(game);
-                S(p, "Invincible_Counter", 100000);
-                S(game.Get<object>("Stream"), "Boss_Counter", 2);
+                GameDriver.SetOf(p, "Invincible_Counter", 100000);
+                GameDriver.SetOf(game.Get<object>("Stream"), "Boss_Counter", 2);
                 object boss = null;
-                Assert.True(game.Until(() => (boss = Zombies(game).Cast<object>().FirstOrDefault(z => F<int>(z, "Number") == 48)) != null, 400));
-                Assert.True(F<Vector2>(boss, "Position").X > 1280);
-                Assert.True(game.Until(() => !F<bool>(boss, "Boss_Enter"), 100));
-                S(boss, "Slime_Counter", 0);
+                Assert.True(game.Until(() => (boss = Zombies(game).Cast<object>().FirstOrDefault(z => GameDriver.Of<int>(z, "Number") == 48)) != null, 400));
+                Assert.True(GameDriver.Of<Vector2>(boss, "Position").X > 1280);
+                Assert.True(game.Until(() => !GameDriver.Of<bool>(boss, "Boss_Enter"), 100));
+                GameDriver.SetOf(boss, "Slime_Counter", 0);
                 for (int i = 0; i < 200; i++, game.Frames(1))
                 {
-                    Vector2 at = F<Vector2>(boss, "Position");
+                    Vector2 at = GameDriver.Of<Vector2>(boss, "Position");
                     Assert.InRange(at.X, 120, 1160);
                     Assert.InRange(at.Y, 157, 528);
                 }
                 Assert.NotEmpty(game.Get<IList>("Slime"));
                 Type bullet = typeof(Game1).Assembly.GetType("Outbreak_On_Uranus.bullet");
-                game.Get<IList>("Bullet").Add(Activator.CreateInstance(bullet, 0, F<Vector2>(boss, "Position"), new Vector2(1, 0), 10000f, 0));
+                game.Get<IList>("Bullet").Add(Activator.CreateInstance(bullet, 0, GameDriver.Of<Vector2>(boss, "Position"), new Vector2(1, 0), 10000f, 0));
                 game.Frames(1);
                 Assert.True(game.Get<bool>("Win"));
-                Vector2 stand = F<Vector2>(p, "Position");
+                Vector2 stand = GameDriver.Of<Vector2>(p, "Position");
                 game.Axis(0, GameDriver.LeftX, 32767);
                 game.Axis(0, GameDriver.RightTrigger, 32767);
                 bool[] claps = new bool[20];
                 for (int i = 0; i < 20; i++, game.Frames(1))
-                    claps[i] = F<bool>(p, "Clap");
+                    claps[i] = GameDriver.Of<bool>(p, "Clap");
                 Assert.Contains(true, claps);
                 Assert.Contains(false, claps);
-                Assert.Equal(stand, F<Vector2>(p, "Position"));
+                Assert.Equal(stand, GameDriver.Of<Vector2>(p, "Position"));
                 Assert.Empty(game.Get<IList>("Bullet"));
             }
         }
