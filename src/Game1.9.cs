@@ -581,7 +581,7 @@ namespace Outbreak_On_Uranus
             for (int a = 0; a < Highscore.Score.Length; a++)
             {
                 Highscore.Display[a] = Highscore.Score[a].Score1.ToString();
-                Highscore.Scale[a] = Math.Min(0.75f, 412f / Math.Max(1f, Font.MeasureString(Highscore.Score[a].Name).X));
+                Highscore.Scale[a] = Math.Min(0.75f, 412f / Font.MeasureString(Highscore.Score[a].Name).X);
             }
         }
 
