@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
@@ -116,13 +115,20 @@ namespace Outbreak_On_Uranus
                 }
             }
 
-            // Lower on the screen (greater Y) draws later, so in front. OrderBy keeps equal
-            // heights in their order, and the players are found again by reference.
+            // Lower on the screen (greater Y) draws later, so in front; equal heights go left to
+            // right, so they keep one order. The players are found again by reference.
             if (Sort)
             {
                 zombie One = Zombie[Player1];
-                zombie Two = Player2 != -1 ? Zombie[Player2] : null;
-                Zombie = Zombie.OrderBy(z => z.Position.Y).ToList();
+                zombie Two = null;
+                if (Player2 != -1)
+                    Two = Zombie[Player2];
+                Zombie.Sort(delegate(zombie z1, zombie z2)
+                {
+                    if (z1.Position.Y == z2.Position.Y)
+                        return z1.Position.X.CompareTo(z2.Position.X);
+                    return z1.Position.Y.CompareTo(z2.Position.Y);
+                });
                 Player1 = Zombie.IndexOf(One);
                 if (Two != null)
                     Player2 = Zombie.IndexOf(Two);
@@ -137,19 +143,19 @@ namespace Outbreak_On_Uranus
         /// </summary>
         void Zombie_Control(int z)
         {
-            GamePadState Pad = GamePad.GetState((PlayerIndex)Zombie[z].Pad);
+            Control = GamePad.GetState((PlayerIndex)Zombie[z].Pad);
 
             // Stick up is +Y, screen up is -Y. 5 pixels a frame at full tilt.
-            Zombie[z].Position += new Vector2(Pad.ThumbSticks.Left.X, -Pad.ThumbSticks.Left.Y) * 5;
+            Zombie[z].Position += new Vector2(Control.ThumbSticks.Left.X, -Control.ThumbSticks.Left.Y) * 5;
             Zombie[z].Position.X = MathHelper.Clamp(Zombie[z].Position.X, Zombie[z].Hit_Radius, 1280 - Zombie[z].Hit_Radius);
             Zombie[z].Position.Y = MathHelper.Clamp(Zombie[z].Position.Y, 157, 528);
-            if (Pad.ThumbSticks.Left.X > 0)
+            if (Control.ThumbSticks.Left.X > 0)
                 Zombie[z].Flip = SpriteEffects.FlipHorizontally;
-            else if (Pad.ThumbSticks.Left.X < 0)
+            else if (Control.ThumbSticks.Left.X < 0)
                 Zombie[z].Flip = SpriteEffects.None;
             Zombie_Walk(z);
 
-            bool Firing = Pad.Triggers.Right > 0.5f;
+            bool Firing = Control.Triggers.Right > 0.5f;
             if (Firing && Zombie[z].Reload == 0)
             {
                 int Gun = Zombie[z].Gun;
@@ -167,7 +173,9 @@ namespace Outbreak_On_Uranus
                 float Damage = Gun_Stats.Damage[Gun];
                 if (Zombie[z].Double_Damage_Counter > 0)
                     Damage *= 2;
-                int Player = z == Player1 ? 0 : 1;
+                int Player = 1;
+                if (z == Player1)
+                    Player = 0;
 
                 // The flamer throws a flame every frame and plays its own looping cue while it
                 // does; every other gun fires a bullet and plays its cue once a shot.
@@ -203,15 +211,10 @@ namespace Outbreak_On_Uranus
             if ((!Firing || Zombie[z].Gun != 5) && Zombie[z].Flamer.IsPlaying)
                 Zombie[z].Flamer.Pause();
 
-            // A pickup started last frame completes now (Hero_Damage lets go of it if the player
-            // dies in between). Drop_Move keeps a drop in the middle of a pickup in its place.
+            // A pickup started last frame completes now. Drop_Move keeps a drop in the middle of
+            // a pickup in its place, and Zombie.Drop pointing at it.
             if (Zombie[z].Is_Picking_Up_Drop)
-            {
-                if (Zombie[z].Drop < Drop.Count && Drop[Zombie[z].Drop].Being_Picked_Up && !Drop[Zombie[z].Drop].Picked_Up)
-                    Zombie_Pick_Up(z);
-                else
-                    Zombie[z].Is_Picking_Up_Drop = false;
-            }
+                Zombie_Pick_Up(z);
             else
             {
                 for (int a = 0; a < Drop.Count; a++)

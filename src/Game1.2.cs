@@ -22,6 +22,9 @@ namespace Outbreak_On_Uranus
             Win = false;
             Lose = false;
             End = false;
+            // Both players are made again below, so neither is out for good.
+            Player1_Final_Dead = false;
+            Player2_Final_Dead = false;
             Scratch = new List<scratch>();
             Zombie = new List<zombie>();           
             Smog = new List<smog>();

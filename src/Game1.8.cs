@@ -222,6 +222,10 @@ namespace Outbreak_On_Uranus
                     if (Drop[a].Position.X < -100)
                     {
                         Drop.RemoveAt(a);
+                        // A pickup under way keeps Zombie.Drop on its own drop.
+                        for (int b = 0; b < Zombie.Count; b++)
+                            if (Zombie[b].Is_Picking_Up_Drop && Zombie[b].Drop > a)
+                                Zombie[b].Drop--;
                         a--;
                     }
                 }
@@ -438,14 +442,9 @@ namespace Outbreak_On_Uranus
             Music.Play();
 
             // A trial game goes no further than its first level, so its win is the trial's end:
-            // the unlock screen shows instead of going on, and a playing flamer cue is paused for
-            // Check_Trial_Mode to resume once the game is bought.
+            // the unlock screen shows instead of going on.
             if (Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode)
-            {
                 Unlock_Game = true;
-                if (Zombie[Player1].Flamer.IsPlaying) Zombie[Player1].Flamer.Pause();
-                if (Player2 != -1 && Zombie[Player2].Flamer.IsPlaying) Zombie[Player2].Flamer.Pause();
-            }
         }
 
         void Control_Pause_Exit(int player)
@@ -535,8 +534,8 @@ namespace Outbreak_On_Uranus
                 else if (Lose) Highscores_Name_Entry();
                 else if (Level < 8) FadeTo(state.Play);
                 else End = true;
-                // The shared X_Pressed keeps this press from joining player 2 on the title, and
-                // both players' own flags keep it from also leaving the ending it has just begun.
+                // The shared X_Pressed is set too, and both players' own flags keep this press
+                // from also leaving the ending it has just begun.
                 X_Pressed = true;
                 Zombie[Player1].X_Pressed = true;
                 if (Player2 != -1) Zombie[Player2].X_Pressed = true;

@@ -77,6 +77,31 @@ namespace Outbreak_On_Uranus.Tests
         }
 
         [Fact]
+        public void A_pickup_takes_its_own_drop_when_an_older_one_is_culled_meanwhile()
+        {
+            using (GameDriver game = Play())
+            {
+                IList drops = game.Get<IList>("Drop");
+                for (int i = 0; i < 2; i++)
+                {
+                    GameDriver.SetOf(game.Get<object>("Stream"), "Drop_Counter", 1);
+                    game.Frames(1);
+                }
+                object old = drops[0], own = drops[1];
+                GameDriver.SetOf(own, "Gun", 3);
+                GameDriver.SetOf(own, "Position", GameDriver.Of<Vector2>(Player(game), "Position"));
+                game.Frames(1);
+                Assert.True(GameDriver.Of<bool>(own, "Being_Picked_Up"));
+                // The older drop scrolls off and is culled before the pickup completes.
+                GameDriver.SetOf(old, "Position", new Vector2(-200, 400));
+                game.Frames(1);
+                Assert.DoesNotContain(old, drops.Cast<object>());
+                Assert.Equal(3, GameDriver.Of<int>(Player(game), "Gun"));
+                Assert.True(GameDriver.Of<bool>(own, "Picked_Up"));
+            }
+        }
+
+        [Fact]
         public void The_right_trigger_fires_each_gun_taken_from_drops_until_its_ammo_runs_out()
         {
             using (GameDriver game = Play())
@@ -198,7 +223,7 @@ namespace Outbreak_On_Uranus.Tests
         }
 
         [Fact]
-        public void Two_players_each_play_on_their_own_pad()
+        public void Two_players_each_play_on_their_own_pad_and_one_out_for_good_plays_again_in_the_next_level()
         {
             using (GameDriver game = new GameDriver(trial: false))
             {
@@ -226,6 +251,14 @@ namespace Outbreak_On_Uranus.Tests
                 Assert.True(game.Until(() => game.Get<bool>("Player2_Final_Dead"), 200));
                 Assert.False(game.Get<bool>("Lose"));
                 Assert.Equal(9, game.Get<int>("Player1_Lives"));
+                // Made again by the next level, player 2 plays on when player 1 is out for good.
+                game.Call("Win_Level");
+                game.Tap(GameDriver.X);
+                Assert.True(game.Until(() => game.Settled("Play")));
+                game.Set("Player1_Lives", 0);
+                game.Call("Hero_Damage", game.Get<int>("Player1"), 100, 5, false);
+                Assert.True(game.Until(() => game.Get<bool>("Player1_Final_Dead"), 200));
+                Assert.False(game.Get<bool>("Lose"));
             }
         }
 
