@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -175,6 +176,11 @@ namespace Outbreak_On_Uranus.Tests
             // A box a failed test left open would hold every later game: SDL shows it from a
             // child process, and ending that child closes it.
             if (Guide.IsVisible) Run("pkill", "-P " + Environment.ProcessId);
+            // MonoGame deletes a closed device's GL context in its run loop, which the tests step
+            // around, and no longer can once SDL has quit with the game: delete it before, or the
+            // textures of every game of this process stay in memory.
+            ((IDisposable)Game.Services.GetService(typeof(IGraphicsDeviceService))).Dispose();
+            typeof(GraphicsDevice).GetMethod("DisposeContexts", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             Game.Dispose();
             // MonoGame shuts OpenAL down with the game but keeps it marked as started, so the next
             // game of this process would have no sound system.
