@@ -208,7 +208,7 @@ namespace Outbreak_On_Uranus {
                         spriteBatch.Draw(image_gameover, new Vector2(1280 / 2, 720 / 2), null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, GameOver_Counter / GameOver_Counter_Max)), 0.0f, new Vector2(image_gameover.Width / 2, image_gameover.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         // The continue button appears only after the fade counter reaches exactly
                         // 0.
-                        if (GameOver_Counter == 0.0f) { spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_a.Width, 648 - image_control_x.Height), null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
+                        if (GameOver_Counter == 0.0f) { spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_x.Width, 648 - image_control_x.Height), null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
                     }
 
                     #endregion
@@ -221,7 +221,7 @@ namespace Outbreak_On_Uranus {
                     #region Win
 
                     if (Win) {
-                        spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_a.Width, 648 - image_control_x.Height), null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_x.Width, 648 - image_control_x.Height), null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
                     }
                     #endregion
 
@@ -247,18 +247,18 @@ namespace Outbreak_On_Uranus {
                     spriteBatch.Draw(videoTexture, new Vector2(640, 360), null, Color.White, 0.0f, new Vector2(videoTexture.Width / 2, videoTexture.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                 }
 
-                // Images
-                spriteBatch.Draw(image_mirovia_bar, new Vector2(640 - image_mirovia_bar.Width / 2, 360 + videoTexture.Height / 2 - image_mirovia_bar.Height / 2), Color.White);
-                if (Pause_Counter < 15) { spriteBatch.DrawString(Font, "PAUSE", new Vector2(640 - Font.MeasureString("PAUSE").X / 2, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.Yellow, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
-                spriteBatch.Draw(image_control_b, new Vector2(1152 - image_control_b.Width, 360 + videoTexture.Height / 2 - image_control_b.Height / 2), Color.White);
-                spriteBatch.DrawString(Font, "RETURN TO GAME", new Vector2(1152 - image_control_b.Width - 5 - Font.MeasureString("RETURN TO GAME").X, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-                spriteBatch.Draw(image_control_back, new Vector2(128, 360 + videoTexture.Height / 2 - image_control_back.Height / 2), Color.White);
-                spriteBatch.DrawString(Font, "QUIT GAME", new Vector2(128 + image_control_back.Width + 5, 360 + videoTexture.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
-                spriteBatch.Draw(image_video_title, new Vector2(640, 360 - videoTexture.Height / 2), null, Color.White, 0.0f, new Vector2(image_video_title.Width / 2, image_video_title.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                // Images, placed by the video's own size, which holds before its first frame too.
+                spriteBatch.Draw(image_mirovia_bar, new Vector2(640 - image_mirovia_bar.Width / 2, 360 + video.Height / 2 - image_mirovia_bar.Height / 2), Color.White);
+                if (Pause_Counter < 15) { spriteBatch.DrawString(Font, "PAUSE", new Vector2(640 - Font.MeasureString("PAUSE").X / 2, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.Yellow, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }
+                spriteBatch.Draw(image_control_b, new Vector2(1152 - image_control_b.Width, 360 + video.Height / 2 - image_control_b.Height / 2), Color.White);
+                spriteBatch.DrawString(Font, "RETURN TO GAME", new Vector2(1152 - image_control_b.Width - 5 - Font.MeasureString("RETURN TO GAME").X, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_control_back, new Vector2(128, 360 + video.Height / 2 - image_control_back.Height / 2), Color.White);
+                spriteBatch.DrawString(Font, "QUIT GAME", new Vector2(128 + image_control_back.Width + 5, 360 + video.Height / 2 - Font.MeasureString("0").Y / 2 + 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(image_video_title, new Vector2(640, 360 - video.Height / 2), null, Color.White, 0.0f, new Vector2(image_video_title.Width / 2, image_video_title.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                 // The A button sits centred on the video's top-left corner, and the volume icon is
                 // drawn just to its right.
-                spriteBatch.Draw(image_control_a, new Vector2(640 - videoTexture.Width / 2, 360 - videoTexture.Height / 2), null, Color.White, 0.0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
-                if (video_player.Volume == 0) { spriteBatch.Draw(image_volume0, new Vector2(640 - videoTexture.Width / 2 + image_control_a.Width / 2 + 5, 360 - videoTexture.Height / 2), null, Color.White, 0.0f, new Vector2(0, image_volume0.Height / 2), 1.0f, SpriteEffects.None, 0.0f); } else { spriteBatch.Draw(image_volume1, new Vector2(640 - videoTexture.Width / 2 + image_control_a.Width / 2 + 5, 360 - videoTexture.Height / 2), null, Color.White, 0.0f, new Vector2(0, image_volume1.Height / 2), 1.0f, SpriteEffects.None, 0.0f); }
+                spriteBatch.Draw(image_control_a, new Vector2(640 - video.Width / 2, 360 - video.Height / 2), null, Color.White, 0.0f, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                if (video_player.Volume == 0) { spriteBatch.Draw(image_volume0, new Vector2(640 - video.Width / 2 + image_control_a.Width / 2 + 5, 360 - video.Height / 2), null, Color.White, 0.0f, new Vector2(0, image_volume0.Height / 2), 1.0f, SpriteEffects.None, 0.0f); } else { spriteBatch.Draw(image_volume1, new Vector2(640 - video.Width / 2 + image_control_a.Width / 2 + 5, 360 - video.Height / 2), null, Color.White, 0.0f, new Vector2(0, image_volume1.Height / 2), 1.0f, SpriteEffects.None, 0.0f); }
                 #endregion
             }
         }

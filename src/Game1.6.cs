@@ -149,7 +149,7 @@ namespace Outbreak_On_Uranus
                             Zombie[Zombie.Count-1].Flamer=MySoundBank.GetCue("flamer");
                             Zombie[Zombie.Count-1].Voice=MySoundBank.GetCue("click");
                             Zombie[Zombie.Count-1].Final=image_box;
-                            if(Player2!=1)
+                            if(Player2!=-1)
                                 Zombie[Zombie.Count-1].Life*=2;
                             Zombie[Zombie.Count-1].Boss_Max_Life=Zombie[Zombie.Count-1].Life;
                             // The current music cue is stopped before the boss track replaces it.

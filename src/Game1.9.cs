@@ -162,7 +162,7 @@ namespace Outbreak_On_Uranus
             if(!Guide.IsTrialMode) spriteBatch.DrawString(Font, "Player 2 Join", new Vector2(offset_x, y + offset_y), Text_Color, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0);
             else spriteBatch.DrawString(Font, "Player 2 Join (Full Game Only)", new Vector2(offset_x, y + offset_y), Text_Color, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0);
 
-            spriteBatch.Draw(image_control_y, new Vector2(x, y + offset_y * 2), null, Color.White, 0.0f, new Vector2(image_control_x.Width / 2, image_control_x.Height / 2), 1f, SpriteEffects.None, 0f);
+            spriteBatch.Draw(image_control_y, new Vector2(x, y + offset_y * 2), null, Color.White, 0.0f, new Vector2(image_control_y.Width / 2, image_control_y.Height / 2), 1f, SpriteEffects.None, 0f);
             spriteBatch.DrawString(Font, "Bright Harbor Studio", new Vector2(offset_x, y + offset_y * 2), Text_Color, 0.0f, new Vector2(0, Font.MeasureString("0").Y / 2), 1f, SpriteEffects.None, 0);
 
             if (Guide.IsTrialMode)
@@ -517,9 +517,10 @@ namespace Outbreak_On_Uranus
                     {
                         if (storagedevice.IsConnected)
                         {
+                            StorageContainer save_container = null;
                             try
                             {
-                                StorageContainer save_container = storagedevice.OpenContainer(File_Name);
+                                save_container = storagedevice.OpenContainer(File_Name);
 
                                 string filename = Path.Combine(save_container.Path, File_Name + ".sav");                
 
@@ -528,12 +529,15 @@ namespace Outbreak_On_Uranus
 
                                 Save_Set();
                                 serializer.Serialize(filestream, savegamedata);
-                                    
-                                filestream.Close();
-
-                                save_container.Dispose();                                    
                             }
                             catch { }    
+                            // A failed write still closes the file and the container, so later
+                            // saves can open them again.
+                            finally
+                            {
+                                if (filestream != null) filestream.Close();
+                                if (save_container != null) save_container.Dispose();
+                            }
                         }
                     }
                 }

@@ -232,6 +232,12 @@ namespace Outbreak_On_Uranus.Tests
                 game.Tap(GameDriver.X, 1);
                 Assert.True(game.Until(() => game.Settled("Play")));
                 Assert.Equal(1, game.Get<int>("Player2"));
+                GameDriver.SetOf(game.Get<object>("Message"), "Active", false);
+                GameDriver.SetOf(game.Get<object>("Stream"), "Boss_Counter", 1);
+                game.Frames(1);
+                object boss = Zombies(game).Cast<object>().First(z => GameDriver.Of<int>(z, "Number") == 48);
+                Assert.Equal(600f, GameDriver.Of<float>(boss, "Boss_Max_Life"));
+                GameDriver.SetOf(boss, "Remove", true);
                 object one = Player(game), two = Player(game, 2);
                 Assert.Equal(1, GameDriver.Of<int>(two, "Pad"));
                 Vector2 start1 = GameDriver.Of<Vector2>(one, "Position"), start2 = GameDriver.Of<Vector2>(two, "Position");
@@ -426,6 +432,8 @@ namespace Outbreak_On_Uranus.Tests
                 object boss = null;
                 Assert.True(game.Until(() => (boss = Zombies(game).Cast<object>().FirstOrDefault(z => GameDriver.Of<int>(z, "Number") == 48)) != null, 400));
                 Assert.True(GameDriver.Of<Vector2>(boss, "Position").X > 1280);
+                // One player faces the boss's own life; two players face it doubled.
+                Assert.Equal(300f, GameDriver.Of<float>(boss, "Boss_Max_Life"));
                 Assert.True(game.Until(() => !GameDriver.Of<bool>(boss, "Boss_Enter"), 100));
                 GameDriver.SetOf(boss, "Slime_Counter", 0);
                 for (int i = 0; i < 200; i++, game.Frames(1))
