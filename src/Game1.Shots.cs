@@ -1,3 +1,8 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Graphics;
+
 namespace Outbreak_On_Uranus
 {
 	/// <summary>
@@ -49,10 +54,10 @@ namespace Outbreak_On_Uranus
 					for (int b = 0; b < Zombie.Count; ++b)
 					{
 						//HIT A ZOMBIE?
-						if (!Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Microsoft.Xna.Framework.Vector2.Distance(Zombie[b].Position, Bullet[a].Position) < Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2)
+						if (!Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Vector2.Distance(Zombie[b].Position, Bullet[a].Position) < Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2)
 						{
 							//CREATE UNIT DIRECTIONAL POINTING VECTOR OF BULLET DIRECTION
-							Microsoft.Xna.Framework.Vector2 V = Bullet[a].Direction;
+							Vector2 V = Bullet[a].Direction;
 
 							//NORMALIZE IT INTO TRUE UNIT VECTOR
 							V.Normalize();
@@ -64,29 +69,29 @@ namespace Outbreak_On_Uranus
 							for (int c = 0; c < 10; ++c)
 							{
 								//CREATE RANDOM POSITION AROUND PRIMARY BULLET POINT OF IMPACT
-								Microsoft.Xna.Framework.Vector2 Position = Bullet[a].Position + MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * 25;
+								Vector2 Position = Bullet[a].Position + MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * 25;
 
 								//ADD BLOOD
-								Zombie[b].Blood.Add(new blood(image_splatter, Position, MyMath.PointTo(Bullet[a].Position, Position), 30, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, 1, spray_type.Circular));
+								Zombie[b].Blood.Add(new blood(image_splatter, Position, MyMath.PointTo(Bullet[a].Position, Position), 30, Color.Lerp(new Color(128, 0, 0, 255), new Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, 1, spray_type.Circular));
 							}
 
 							//BULLET SPURT ANGLE
-							float Angle = Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Bullet[a].Direction)) + 180;
+							float Angle = MathHelper.ToDegrees(MyMath.GetAngle(Bullet[a].Direction)) + 180;
 
 							//ADD BLOOD
 							for (int c = 0; c < Gun_Stats.Blood[Bullet[a].Gun]; ++c)
-								Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+								Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Bullet[a].Position, MyMath.GetVector(MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Color.Lerp(new Color(128, 0, 0, 255), new Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 
 							// Small drops are five times as many as the big splats for the same
 							// gun.
 							for (int c = 0; c < Gun_Stats.Blood[Bullet[a].Gun] * 5; ++c)
-								Zombie[b].Blood.Add(new blood(image_blood_drop, Bullet[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+								Zombie[b].Blood.Add(new blood(image_blood_drop, Bullet[a].Position, MyMath.GetVector(MathHelper.ToRadians(Angle + MyMath.GetRandomInteger(-45, 45))), 0, Color.Lerp(new Color(128, 0, 0, 255), new Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 
 							//PROPAGATE LARGE PERIMETER AROUND ZOMBIE AREA WITH BLOOD PUDDLES
 							if (MyMath.GetRandomInteger(1, 5) == 1)
 							{
 								//CREATE RANDOM POSITION AROUND PRIMARY ZOMBIE POSITION
-								Microsoft.Xna.Framework.Vector2 Position = Zombie[b].Position + MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(0, 250);
+								Vector2 Position = Zombie[b].Position + MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))) * MyMath.Lerp(0, 250);
 
 								//CREATE SPLATTER
 								Splatter_Create(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Position, MyMath.Lerp(1, Max_Speed));
@@ -126,14 +131,14 @@ namespace Outbreak_On_Uranus
 											// The current voice cue is stopped before it is
 											// replaced. Otherwise it would keep playing with no
 											// reference left to stop it.
-											Zombie[b].Voice.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+											Zombie[b].Voice.Stop(AudioStopOptions.Immediate);
 											Zombie[b].Voice = MySoundBank.GetCue("boss2");
 											Zombie[b].Voice.Play();
 										}
 										else
 										{
 											// The other player's line, chosen with equal odds.
-											Zombie[b].Voice.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+											Zombie[b].Voice.Stop(AudioStopOptions.Immediate);
 											Zombie[b].Voice = MySoundBank.GetCue("boss1");
 											Zombie[b].Voice.Play();
 										}
@@ -141,7 +146,7 @@ namespace Outbreak_On_Uranus
 									else
 									{
 										//LAST PLAYER TO HEAR THAT BOSS IS DEAD
-										Zombie[b].Voice.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+										Zombie[b].Voice.Stop(AudioStopOptions.Immediate);
 										// With one player left, the boss death always plays the
 										// "boss2" line.
 										Zombie[b].Voice = MySoundBank.GetCue("boss2");
@@ -152,7 +157,7 @@ namespace Outbreak_On_Uranus
 								else
 								{
 									//STOP ZOMBIE BOULDER SOUND
-									Zombie[b].Voice.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
+									Zombie[b].Voice.Stop(AudioStopOptions.Immediate);
 									Zombie[b].Voice = MySoundBank.GetCue("click");
 
 									//PLAY ZOMBIE DEATH
@@ -208,10 +213,10 @@ namespace Outbreak_On_Uranus
 								Zombie[b].Boss_Wound += Zombie[b].Boss_Max_Life / 25;
 
 								//ADD NEW WOUND
-								if (Zombie[b].Flip == Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally)
-									Zombie[b].Wound.Add(new wound(image_wound[Bullet[a].Gun], new Microsoft.Xna.Framework.Vector2(Zombie[b].Position.X - Bullet[a].Position.X, Bullet[a].Position.Y - Zombie[b].Position.Y), Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))));
+								if (Zombie[b].Flip == SpriteEffects.FlipHorizontally)
+									Zombie[b].Wound.Add(new wound(image_wound[Bullet[a].Gun], new Vector2(Zombie[b].Position.X - Bullet[a].Position.X, Bullet[a].Position.Y - Zombie[b].Position.Y), MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))));
 								else
-									Zombie[b].Wound.Add(new wound(image_wound[Bullet[a].Gun], new Microsoft.Xna.Framework.Vector2(Bullet[a].Position.X - Zombie[b].Position.X, Bullet[a].Position.Y - Zombie[b].Position.Y), Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))));
+									Zombie[b].Wound.Add(new wound(image_wound[Bullet[a].Gun], new Vector2(Bullet[a].Position.X - Zombie[b].Position.X, Bullet[a].Position.Y - Zombie[b].Position.Y), MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))));
 
 								//WOUNDED
 								Zombie[b].Wounded = true;
@@ -265,9 +270,9 @@ namespace Outbreak_On_Uranus
 									// end of the list, so the outer loop moves them later in this
 									// same frame. Double damage doubles their damage from 2 to 4.
 									if (Zombie[Z].Double_Damage_Counter > 0)
-										Bullet.Add(new bullet(0, Zombie[b].Position + V * (Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2), MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(c * 22.5F)) * 10, 4, Bullet[a].Player));
+										Bullet.Add(new bullet(0, Zombie[b].Position + V * (Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2), MyMath.GetVector(MathHelper.ToRadians(c * 22.5F)) * 10, 4, Bullet[a].Player));
 									else
-										Bullet.Add(new bullet(0, Zombie[b].Position + V * (Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2), MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(c * 22.5F)) * 10, 2, Bullet[a].Player));
+										Bullet.Add(new bullet(0, Zombie[b].Position + V * (Zombie[b].Hit_Radius + image_bullet[Bullet[a].Gun].Width / 2), MyMath.GetVector(MathHelper.ToRadians(c * 22.5F)) * 10, 2, Bullet[a].Player));
 								}
 
 								//PLAY BAZOOKA SOUND
@@ -279,7 +284,7 @@ namespace Outbreak_On_Uranus
 							if (Bullet[a].Gun == 6)
 							{
 								//BOUNCE OFF IMPACT ANGLES
-								Bullet[a].Direction = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(-Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Bullet[a].Direction)) + MyMath.GetRandomInteger(-10, 10))) * 20;
+								Bullet[a].Direction = MyMath.GetVector(MathHelper.ToRadians(-MathHelper.ToDegrees(MyMath.GetAngle(Bullet[a].Direction)) + MyMath.GetRandomInteger(-10, 10))) * 20;
 
 								//CREATE UNIT DIRECTIONAL POINTING VECTOR OF BULLET DIRECTION
 								V = Bullet[a].Direction;
@@ -345,13 +350,13 @@ namespace Outbreak_On_Uranus
 					// Rightward saws spin clockwise and draw unmirrored. Leftward ones spin the
 					// other way and draw mirrored.
 					if (Bullet[a].Direction.X > 0)
-						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Color.White, MathHelper.ToRadians(Bullet[a].Rotation), new Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, SpriteEffects.None, 0);
 					else
-						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally, 0);
+						spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Color.White, MathHelper.ToRadians(Bullet[a].Rotation), new Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, SpriteEffects.FlipHorizontally, 0);
 				}
 				else
 					//NORMAL BULLETS
-					spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.MathHelper.ToRadians(Bullet[a].Rotation), new Microsoft.Xna.Framework.Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_bullet[Bullet[a].Gun], Bullet[a].Position, null, Color.White, MathHelper.ToRadians(Bullet[a].Rotation), new Vector2(image_bullet[Bullet[a].Gun].Width / 2, image_bullet[Bullet[a].Gun].Height / 2), 1, SpriteEffects.None, 0);
 			}
 		}
 
@@ -387,7 +392,7 @@ namespace Outbreak_On_Uranus
 						for (int b = 0; b < Zombie.Count; b++)
 						{
 							//FIND ALL HEROES
-							if (Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Zombie[b].Spawn_Timer == 0 && Microsoft.Xna.Framework.Vector2.Distance(Zombie[b].Position, Scratch[a].Position) < Zombie[b].Hit_Radius + image_scratch.Height / 2)
+							if (Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Zombie[b].Spawn_Timer == 0 && Vector2.Distance(Zombie[b].Position, Scratch[a].Position) < Zombie[b].Hit_Radius + image_scratch.Height / 2)
 							{
 								//INVINCIBILITY?
 								if (Zombie[b].Invincible_Counter > 0)
@@ -400,7 +405,7 @@ namespace Outbreak_On_Uranus
 
 									//LET BLOOD FLY
 									for (int c = 0; c < 10; c++)
-										Zombie[b].Blood.Add(new blood(image_glow, Scratch[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Color.Lerp(Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
+										Zombie[b].Blood.Add(new blood(image_glow, Scratch[a].Position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Color.Lerp(Color.White, Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
 								}
 								else
 								{
@@ -411,8 +416,8 @@ namespace Outbreak_On_Uranus
 										Zombie[b].Hit_Right = false;
 
 									//ADD NEW WOUND
-									if (Zombie[b].Flip == Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally)
-										Zombie[b].Wound.Add(new wound(image_scratch_wound, new Microsoft.Xna.Framework.Vector2(Zombie[b].Position.X - Scratch[a].Position.X, Scratch[a].Position.Y - Zombie[b].Position.Y), -Scratch[a].Rotation));
+									if (Zombie[b].Flip == SpriteEffects.FlipHorizontally)
+										Zombie[b].Wound.Add(new wound(image_scratch_wound, new Vector2(Zombie[b].Position.X - Scratch[a].Position.X, Scratch[a].Position.Y - Zombie[b].Position.Y), -Scratch[a].Rotation));
 									else
 										Zombie[b].Wound.Add(new wound(image_scratch_wound, Scratch[a].Position - Zombie[b].Position, Scratch[a].Rotation));
 
@@ -423,20 +428,20 @@ namespace Outbreak_On_Uranus
 									for (int c = 0; c < 5; ++c)
 									{
 										//BULLET SPURT ANGLE
-										Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
+										Vector2 V = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
 
 										//CHOOSE PARTICLE EFFECT
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Scratch[a].Position, V, 0, Color.Lerp(new Color(128, 0, 0, 255), new Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									}
 
 									//ADD BLOOD DROPS
 									for (int c = 0; c < 25; ++c)
 									{
 										//BULLET SPURT ANGLE
-										Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
+										Vector2 V = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Scratch[a].Direction)) + MyMath.GetRandomInteger(-25, 25)));
 
 										//CHOOSE PARTICLE EFFECT
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Scratch[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(128, 0, 0, 255), new Microsoft.Xna.Framework.Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Scratch[a].Position, V, 0, Color.Lerp(new Color(128, 0, 0, 255), new Color(128, 0, 0, 0), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									}
 
 									//HERO DAMAGE ROUTINE
@@ -478,14 +483,14 @@ namespace Outbreak_On_Uranus
 				if (Scratch[a].Stage == 0)
 				{
 					//BLOOD STREAK
-					spriteBatch.Draw(image_scratch_line, Scratch[a].Position, null, new Microsoft.Xna.Framework.Color((byte)255, (byte)255, (byte)255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch_line.Width / 2, image_scratch_line.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch_line, Scratch[a].Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Vector2(image_scratch_line.Width / 2, image_scratch_line.Height / 2), 1, SpriteEffects.None, 0);
 
 					//BLACK SLASH
-					spriteBatch.Draw(image_scratch, Scratch[a].Position, null, new Microsoft.Xna.Framework.Color((byte)0, (byte)0, (byte)0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(255, 0, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch, Scratch[a].Position, null, new Color(0, 0, 0, (int)MathHelper.Lerp(255, 0, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, SpriteEffects.None, 0);
 				}
 				else
 					//BLACK SLASH
-					spriteBatch.Draw(image_scratch, Scratch[a].Position + new Microsoft.Xna.Framework.Vector2(MyMath.GetRandomInteger(-1, 1), MyMath.GetRandomInteger(-1, 1)), null, new Microsoft.Xna.Framework.Color((byte)0, (byte)0, (byte)0, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+					spriteBatch.Draw(image_scratch, Scratch[a].Position + new Vector2(MyMath.GetRandomInteger(-1, 1), MyMath.GetRandomInteger(-1, 1)), null, new Color(0, 0, 0, (int)MathHelper.Lerp(0, 255, Scratch[a].Counter / Scratch[a].Counter_Max)), Scratch[a].Rotation, new Vector2(image_scratch.Width / 2, image_scratch.Height / 2), 1, SpriteEffects.None, 0);
 			}
 		}
 
@@ -518,7 +523,7 @@ namespace Outbreak_On_Uranus
 				Smog[a].Angle = MyMath.WrapAngle360(Smog[a].Angle);
 
 				//REFIGURE POSITION FROM ORIGIN
-				Smog[a].Position = Smog[a].Origin + MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Smog[a].Rotation)) * Smog[a].Distance;
+				Smog[a].Position = Smog[a].Origin + MyMath.GetVector(MathHelper.ToRadians(Smog[a].Rotation)) * Smog[a].Distance;
 			}
 		}
 
@@ -532,7 +537,7 @@ namespace Outbreak_On_Uranus
 			for (int a = 0; a < Smog.Count; ++a)
 			{
 				//FADED SMOG
-				spriteBatch.Draw(image_smog, Smog[a].Position, null, new Microsoft.Xna.Framework.Color((byte)0, (byte)255, (byte)255, (byte)Microsoft.Xna.Framework.MathHelper.Lerp(0, 255, Microsoft.Xna.Framework.MathHelper.Clamp(Smog[a].Position.Y, 0, 360) / 360)), Microsoft.Xna.Framework.MathHelper.ToRadians(Smog[a].Angle), new Microsoft.Xna.Framework.Vector2(image_smog.Width / 2, image_smog.Height / 2), 1, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 0);
+				spriteBatch.Draw(image_smog, Smog[a].Position, null, new Color(0, 255, 255, (int)MathHelper.Lerp(0, 255, MathHelper.Clamp(Smog[a].Position.Y, 0, 360) / 360)), MathHelper.ToRadians(Smog[a].Angle), new Vector2(image_smog.Width / 2, image_smog.Height / 2), 1, SpriteEffects.None, 0);
 			}
 		}
 
@@ -581,26 +586,26 @@ namespace Outbreak_On_Uranus
 							Slime[a].Flip_Timer = 0;
 
 							//FLIP
-							if (Slime[a].Flip == Microsoft.Xna.Framework.Graphics.SpriteEffects.None)
-								Slime[a].Flip = Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally;
+							if (Slime[a].Flip == SpriteEffects.None)
+								Slime[a].Flip = SpriteEffects.FlipHorizontally;
 							else
-								Slime[a].Flip = Microsoft.Xna.Framework.Graphics.SpriteEffects.None;
+								Slime[a].Flip = SpriteEffects.None;
 						}
 					}
 					else
 					{
 						//ROTATED
 						if (Slime[a].Direction.X > 0)
-							Slime[a].Rotation += Microsoft.Xna.Framework.MathHelper.ToRadians(System.Math.Abs(Slime[a].Old_Position.X - Slime[a].Position.X));
+							Slime[a].Rotation += MathHelper.ToRadians(Math.Abs(Slime[a].Old_Position.X - Slime[a].Position.X));
 						else
-							Slime[a].Rotation -= Microsoft.Xna.Framework.MathHelper.ToRadians(System.Math.Abs(Slime[a].Old_Position.X - Slime[a].Position.X));
+							Slime[a].Rotation -= MathHelper.ToRadians(Math.Abs(Slime[a].Old_Position.X - Slime[a].Position.X));
 					}
 
 					//LOOP THROUGH EVERY ZOMBIE ON-SCREEN
 					for (int b = 0; b < Zombie.Count; ++b)
 					{
 						//HIT A ZOMBIE?
-						if (Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Zombie[b].Spawn_Timer == 0 && Microsoft.Xna.Framework.Vector2.Distance(Zombie[b].Position, Slime[a].Position) < Zombie[b].Hit_Radius + image_slime[Slime[a].Number].Height / 2)
+						if (Zombie[b].Is_Player && !Zombie[b].Is_Dying && !Zombie[b].Is_Dead && Zombie[b].Spawn_Timer == 0 && Vector2.Distance(Zombie[b].Position, Slime[a].Position) < Zombie[b].Hit_Radius + image_slime[Slime[a].Number].Height / 2)
 						{
 							//INVINCIBILITY?
 							if (Zombie[b].Invincible_Counter > 0)
@@ -613,7 +618,7 @@ namespace Outbreak_On_Uranus
 
 								//LET BLOOD FLY
 								for (int c = 0; c < 10; c++)
-									Zombie[b].Blood.Add(new blood(image_glow, Slime[a].Position, MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Microsoft.Xna.Framework.Color.Lerp(Microsoft.Xna.Framework.Color.White, Microsoft.Xna.Framework.Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
+									Zombie[b].Blood.Add(new blood(image_glow, Slime[a].Position, MyMath.GetVector(MathHelper.ToRadians(MyMath.GetRandomInteger(0, 359))), 25, Color.Lerp(Color.White, Color.Yellow, MyMath.Lerp(0, 1)), 10, 0.5F, spray_type.Fading));
 
 								//BULLET WAS HIT
 								Slime.RemoveAt(a);
@@ -636,8 +641,8 @@ namespace Outbreak_On_Uranus
 								Slime[a].Position += Slime[a].Direction * Slime[a].Speed * MyMath.GetRandomInteger(5, 15);
 
 								//ADD NEW WOUND
-								if (Zombie[b].Flip == Microsoft.Xna.Framework.Graphics.SpriteEffects.FlipHorizontally)
-									Zombie[b].Wound.Add(new wound(image_slime_wound, new Microsoft.Xna.Framework.Vector2(Zombie[b].Position.X - Slime[a].Position.X, Slime[a].Position.Y - Zombie[b].Position.Y), -Slime[a].Rotation));
+								if (Zombie[b].Flip == SpriteEffects.FlipHorizontally)
+									Zombie[b].Wound.Add(new wound(image_slime_wound, new Vector2(Zombie[b].Position.X - Slime[a].Position.X, Slime[a].Position.Y - Zombie[b].Position.Y), -Slime[a].Rotation));
 								else
 									Zombie[b].Wound.Add(new wound(image_slime_wound, Slime[a].Position - Zombie[b].Position, Slime[a].Rotation));
 
@@ -648,46 +653,46 @@ namespace Outbreak_On_Uranus
 								for (int c = 0; c < 5; ++c)
 								{
 									//BULLET SPURT ANGLE
-									Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Slime[a].Direction)) + 180.0F + MyMath.GetRandomInteger(-25, 25)));
+									Vector2 V = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Slime[a].Direction)) + 180.0F + MyMath.GetRandomInteger(-25, 25)));
 
 									//CHOOSE PARTICLE EFFECT
 									if (Slime[a].Number == 0)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(136, 161, 95, 255), new Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									// Number picks the two colours the splat colour is blended
 									// between. A Number above 5 adds no splats.
 									if (Slime[a].Number == 1)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(249, 231, 80, 255), new Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 2)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(255, 220, 0, 255), new Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 3)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(176, 190, 216, 255), new Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 4)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(255, 236, 169, 255), new Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 5)
-										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood[MyMath.GetRandomInteger(0, image_blood.Length - 1)], Slime[a].Position, V, 0, Color.Lerp(new Color(251, 176, 255, 255), new Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 10, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 								}
 
 								//ADD BLOOD DROPS
 								for (int c = 0; c < 25; ++c)
 								{
 									//BULLET SPURT ANGLE
-									Microsoft.Xna.Framework.Vector2 V = MyMath.GetVector(Microsoft.Xna.Framework.MathHelper.ToRadians(Microsoft.Xna.Framework.MathHelper.ToDegrees(MyMath.GetAngle(Slime[a].Direction)) + 180.0F + MyMath.GetRandomInteger(-25, 25)));
+									Vector2 V = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Slime[a].Direction)) + 180.0F + MyMath.GetRandomInteger(-25, 25)));
 
 									//CHOOSE SHAPE USING PARTICLE EFFECT
 									if (Slime[a].Number == 0)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(136, 161, 95, 255), new Microsoft.Xna.Framework.Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(136, 161, 95, 255), new Color(49, 59, 35, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									// The drops use the same colour pairs per Number as the splats
 									// above.
 									if (Slime[a].Number == 1)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(249, 231, 80, 255), new Microsoft.Xna.Framework.Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(249, 231, 80, 255), new Color(255, 0, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 2)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 220, 0, 255), new Microsoft.Xna.Framework.Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(255, 220, 0, 255), new Color(229, 48, 22, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 3)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(176, 190, 216, 255), new Microsoft.Xna.Framework.Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(176, 190, 216, 255), new Color(0, 42, 134, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 4)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(255, 236, 169, 255), new Microsoft.Xna.Framework.Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(255, 236, 169, 255), new Color(148, 47, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 									if (Slime[a].Number == 5)
-										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Microsoft.Xna.Framework.Color.Lerp(new Microsoft.Xna.Framework.Color(251, 176, 255, 255), new Microsoft.Xna.Framework.Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
+										Zombie[b].Blood.Add(new blood(image_blood_drop, Slime[a].Position, V, 0, Color.Lerp(new Color(251, 176, 255, 255), new Color(145, 234, 0, 255), MyMath.Lerp(0, 1)), 20, MyMath.Lerp(0.25f, 1), spray_type.Persistent));
 								}
 
 								//HERO DAMAGE ROUTINE
@@ -715,7 +720,7 @@ namespace Outbreak_On_Uranus
 			{
 				// Scale grows by 0.05 per frame until it reaches at least 1. Starting from 0, it
 				// takes 20 frames to reach full size.
-				spriteBatch.Draw(image_slime[Slime[a].Number], Slime[a].Position, null, Microsoft.Xna.Framework.Color.White, Slime[a].Rotation, new Microsoft.Xna.Framework.Vector2(image_slime[Slime[a].Number].Width / 2, image_slime[Slime[a].Number].Height / 2), Slime[a].Scale, Slime[a].Flip, 0);
+				spriteBatch.Draw(image_slime[Slime[a].Number], Slime[a].Position, null, Color.White, Slime[a].Rotation, new Vector2(image_slime[Slime[a].Number].Width / 2, image_slime[Slime[a].Number].Height / 2), Slime[a].Scale, Slime[a].Flip, 0);
 			}
 		}
 	}
