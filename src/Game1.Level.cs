@@ -32,7 +32,7 @@ namespace Outbreak_On_Uranus
             {
                 // Alpha falls in a straight line from 255 to 0 as Fade runs down to zero. Fade_Max
                 // must be non-zero.
-                spriteBatch.Draw(image_flare, Flare[a].Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0f, 255f, (float)Flare[a].Fade / Flare[a].Fade_Max)), Flare[a].Rotation, new Vector2(image_flare.Width / 2, image_flare.Height / 2), Flare[a].Scale, 0, 0);
+                spriteBatch.Draw(image_flare, Flare[a].Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(0f, 255f, Flare[a].Fade / Flare[a].Fade_Max)), Flare[a].Rotation, new Vector2(image_flare.Width / 2, image_flare.Height / 2), Flare[a].Scale, 0, 0);
             }
         }
 
@@ -640,9 +640,9 @@ namespace Outbreak_On_Uranus
         {
             // The NAME column is right-aligned to x 540, SCORE is centred on 640, and CHAIN is
             // left-aligned from 740.
-            spriteBatch.DrawString(Font, "NAME", new Vector2(540f, 213f), new Color((byte)128, (byte)0, (byte)0), 0, new Vector2(Font.MeasureString("NAME").X, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
-            spriteBatch.DrawString(Font, "SCORE", new Vector2(640f, 213f), new Color((byte)128, (byte)0, (byte)0), 0, new Vector2(Font.MeasureString("SCORE").X / 2, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
-            spriteBatch.DrawString(Font, "CHAIN", new Vector2(740f, 213f), new Color((byte)128, (byte)0, (byte)0), 0, new Vector2(0, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
+            spriteBatch.DrawString(Font, "NAME", new Vector2(540f, 213f), new Color(128, 0, 0), 0, new Vector2(Font.MeasureString("NAME").X, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
+            spriteBatch.DrawString(Font, "SCORE", new Vector2(640f, 213f), new Color(128, 0, 0), 0, new Vector2(Font.MeasureString("SCORE").X / 2, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
+            spriteBatch.DrawString(Font, "CHAIN", new Vector2(740f, 213f), new Color(128, 0, 0), 0, new Vector2(0, Font.MeasureString("0").Y / 2), 0.6f, 0, 0);
 
             for (int a = 0; a < Highscore.Score.Length; a++)
             {

@@ -20,15 +20,15 @@ namespace Outbreak_On_Uranus {
                 if (End) {
                     // Slide Shows the progression of the story based on the level the player lost on or won on.
                     if (Ending.Slide == 9) {
-                        spriteBatch.DrawString(Font, "THANK YOU FOR PLAYING", new Vector2(1280 / 2, 720 / 2), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(Font.MeasureString("THANK YOU FOR PLAYING").X / 2, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
+                        spriteBatch.DrawString(Font, "THANK YOU FOR PLAYING", new Vector2(1280 / 2, 720 / 2), new Color(255, 255, 255, (int)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(Font.MeasureString("THANK YOU FOR PLAYING").X / 2, Font.MeasureString("0").Y / 2), 1.0f, SpriteEffects.None, 0.0f);
                         spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_x.Width / 2, 648 - image_control_x.Height / 2), null, Color.White, 0.0f, new Vector2(image_control_x.Width / 2, image_control_x.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                     } else {
                         if (Ending.Slide_Stage == 0) {
-                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(255, 0, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         } else if (Ending.Slide_Stage == 1) {
                             spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, Color.White, 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         } else {
-                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0, 255, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                            spriteBatch.Draw(image_slide[Ending.Slide], Ending.Position, null, new Color(255, 255, 255, (int)MathHelper.Lerp(0, 255, Ending.Slide_Fade / Ending.Slide_Fade_Max)), 0.0f, new Vector2(image_slide[Ending.Slide].Width / 2, image_slide[Ending.Slide].Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         }
                     }
                 } else {
@@ -163,7 +163,7 @@ namespace Outbreak_On_Uranus {
                     spriteBatch.Draw(image_box, new Rectangle(128, 88, 196 + 48 + 1, 6), Color.DarkBlue);
                     // Ammo is divided by the current gun's capacity. For example, 6 of 12 rounds
                     // fills about 122 of the 245 pixels.
-                    spriteBatch.Draw(image_box, new Rectangle(128, 88, (int)MathHelper.Lerp(0, 196 + 48 + 1, (float)Zombie[Player1].Ammo / (float)Gun_Stats.Ammo[Zombie[Player1].Gun]), 6), Color.SkyBlue);
+                    spriteBatch.Draw(image_box, new Rectangle(128, 88, (int)MathHelper.Lerp(0, 196 + 48 + 1, (float)Zombie[Player1].Ammo / Gun_Stats.Ammo[Zombie[Player1].Gun]), 6), Color.SkyBlue);
 
                     spriteBatch.DrawString(Font, "X" + Player1_Lives, new Vector2(331, 62), Color.Yellow, 0.0f, Vector2.Zero, 0.75f, SpriteEffects.None, 0.0f);
 
@@ -187,7 +187,7 @@ namespace Outbreak_On_Uranus {
                         spriteBatch.Draw(image_box, new Rectangle(907, 66, 196 + 48 + 1, 48), Color.Black);
                         spriteBatch.Draw(image_box, new Rectangle(909, 74, (int)MathHelper.Lerp(0, 196, Zombie[Player2].Life / Zombie[Player2].Life_Max), 6), Color.Lerp(Color.Red, Color.LightGreen, Zombie[Player2].Life / Zombie[Player2].Life_Max));
                         spriteBatch.Draw(image_box, new Rectangle(907, 88, 196 + 48 + 1, 6), Color.DarkBlue);
-                        spriteBatch.Draw(image_box, new Rectangle(907, 88, (int)MathHelper.Lerp(0, 196 + 48 + 1, (float)Zombie[Player2].Ammo / (float)Gun_Stats.Ammo[Zombie[Player2].Gun]), 6), Color.SkyBlue);
+                        spriteBatch.Draw(image_box, new Rectangle(907, 88, (int)MathHelper.Lerp(0, 196 + 48 + 1, (float)Zombie[Player2].Ammo / Gun_Stats.Ammo[Zombie[Player2].Gun]), 6), Color.SkyBlue);
 
                         spriteBatch.DrawString(Font, "X" + Player2_Lives, new Vector2(1110, 62), Color.Yellow, 0.0f, Vector2.Zero, 0.75f, SpriteEffects.None, 0.0f);
 
@@ -204,8 +204,8 @@ namespace Outbreak_On_Uranus {
                     if (Lose) {
                         // The dim goes from 0 to 200 alpha as GameOver_Counter falls from its max
                         // to 0, so the screen is never fully black.
-                        spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(200, 0, GameOver_Counter / GameOver_Counter_Max)));
-                        spriteBatch.Draw(image_gameover, new Vector2(1280 / 2, 720 / 2), null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, GameOver_Counter / GameOver_Counter_Max)), 0.0f, new Vector2(image_gameover.Width / 2, image_gameover.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                        spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (int)MathHelper.Lerp(200, 0, GameOver_Counter / GameOver_Counter_Max)));
+                        spriteBatch.Draw(image_gameover, new Vector2(1280 / 2, 720 / 2), null, new Color(255, 255, 255, (int)MathHelper.Lerp(255, 0, GameOver_Counter / GameOver_Counter_Max)), 0.0f, new Vector2(image_gameover.Width / 2, image_gameover.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         // The continue button appears only after the fade counter reaches exactly
                         // 0.
                         if (GameOver_Counter == 0.0f) { spriteBatch.Draw(image_control_x, new Vector2(1152 - image_control_x.Width, 648 - image_control_x.Height), null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.0f); }

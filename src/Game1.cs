@@ -269,7 +269,7 @@ namespace Outbreak_On_Uranus {
                 // Load_Counter runs 0..21 across the 22 steps, so 22 is the divisor; e.g. after
                 // step 11 it shows 11/22*100 = 50%. The screen shows "LOADING 0%" until the first
                 // step finishes.
-                spriteBatch.DrawString(Font,"LOADING " + (int)((float)Load_Counter / 22f * 100f) + "%",new Vector2(128f, 360f),Color.White,0f,new Vector2(Font.MeasureString("LOADING").X / 2f, Font.MeasureString("0").Y / 2f),0.75f,SpriteEffects.None,0f);
+                spriteBatch.DrawString(Font,"LOADING " + (int)(Load_Counter / 22f * 100f) + "%",new Vector2(128f, 360f),Color.White,0f,new Vector2(Font.MeasureString("LOADING").X / 2f, Font.MeasureString("0").Y / 2f),0.75f,SpriteEffects.None,0f);
             } else {
                 if (State == state.Title) Title_Draw();
                 else if (State == state.Splash) Splash_Draw();
@@ -292,8 +292,8 @@ namespace Outbreak_On_Uranus {
                 }
             }
             FadeScreen();
-            // Fade is cast to byte for alpha, so FadeScreen must keep it within 0..255.
-            if (Fade > 0) spriteBatch.Draw(image_box,new Rectangle(0,0,1280,720),new Color((byte)0,(byte)0,(byte)0,(byte)Fade));
+            // Fade is the black box's alpha, which FadeScreen keeps within 0..255.
+            if (Fade > 0) spriteBatch.Draw(image_box,new Rectangle(0,0,1280,720),new Color(0,0,0,Fade));
             spriteBatch.End();
             base.Draw(gameTime);
         }

@@ -21,7 +21,7 @@ namespace Outbreak_On_Uranus
         public static Vector2 GetVector(float Angle)
         {
             // This is the inverse of GetAngle, so an angle of 0 gives the up vector (0,-1).
-            return new Vector2((float)Math.Sin((double)Angle), -(float)Math.Cos((double)Angle));
+            return new Vector2((float)Math.Sin(Angle), -(float)Math.Cos(Angle));
         }
         public static Vector2 PointTo(Vector2 Source, Vector2 Target)
         {
@@ -69,11 +69,11 @@ namespace Outbreak_On_Uranus
 
         public static Color Color_Pastel()
         {
-            return new Color((byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256));
+            return new Color(randomize.Next(128, 256), randomize.Next(128, 256), randomize.Next(128, 256));
         }
         public static Color Color_All()
         {
-            return new Color((byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256));
+            return new Color(randomize.Next(0, 256), randomize.Next(0, 256), randomize.Next(0, 256));
         }
     }
 }
