@@ -544,18 +544,17 @@ namespace Outbreak_On_Uranus
 
         void Update_To_Kill(int player)
         {
-            string temp;
+            string count;
             if (player == Player1)
-                temp = Player1_To_Kill.ToString();
+                count = Player1_To_Kill.ToString();
             else
-                temp = Player2_To_Kill.ToString();
-            int to_end = temp.Length;
+                count = Player2_To_Kill.ToString();
             string display = "00";
             // Pads the count to two digits by cutting one character from "00" per digit, e.g. 7
             // gives "07" and 12 gives "12"; a count of three or more digits makes Remove go out of
             // range and throw.
-            display = display.Remove(display.Length - to_end, to_end);
-            display += temp;
+            display = display.Remove(display.Length - count.Length, count.Length);
+            display += count;
             if (player == Player1)
                 Player1_To_Kill_Display = "EXTRA LIFE IN " + display + " ZOMBIES";
             else

@@ -10,10 +10,8 @@ namespace Outbreak_On_Uranus
     {
         private void MIROVIA_Draw()
         {
-            // y is the height of the large carousel row and x the height of the thumbnail row; x
-            // holds a vertical position despite its name.
-            int y = 300, x = 154;
-            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, new Color(255, 255, 255, 255));
+            int carousel_y = 300, thumbnail_y = 154;
+            spriteBatch.Draw(image_mirovia_back, Vector2.Zero, Color.White);
             spriteBatch.Draw(image_mirovia_coin, new Vector2(640, 467), null, Color.White, MathHelper.ToRadians(Coin), new Vector2(image_mirovia_coin.Width / 2, image_mirovia_coin.Height / 2), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_mirovia_logo, new Vector2(640, 467), null, Color.White, 0, new Vector2(image_mirovia_logo.Width / 2, image_mirovia_logo.Height / 2), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_mirovia_bar, new Vector2(640 - image_mirovia_bar.Width / 2, 72), Color.White);
@@ -26,16 +24,16 @@ namespace Outbreak_On_Uranus
                     // Cover slots sit MIROVIA.Duration_Max pixels apart, offset so the selected cover
                     // lands at x=640 when Move_Amount is zero; scale shrinks 0.0001 per pixel from
                     // centre, e.g. 400 px away gives 0.25 - 0.04 = 0.21.
-                    if (q == MIROVIA.Image) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), 0.3f, (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
-                    else if (MIROVIA.Move_Amount < 0 && q == MIROVIA.Image + 1) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
-                    else if (MIROVIA.Move_Amount > 0 && q == MIROVIA.Image - 1) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
-                    else spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0);
+                    if (q == MIROVIA.Image) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), 0.3f, (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
+                    else if (MIROVIA.Move_Amount < 0 && q == MIROVIA.Image + 1) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
+                    else if (MIROVIA.Move_Amount > 0 && q == MIROVIA.Image - 1) spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
+                    else spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0);
                 }
-                else spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0);
+                else spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), SpriteEffects.None, 0);
             }
             // When no slide is running, the selected cover is redrawn over the row at full 0.3
             // scale so it always sits in front.
-            if (MIROVIA.Move_Duration == 0) spriteBatch.Draw(image_covers[MIROVIA.Image], new Vector2(640, y), null, Color.White, 0, new Vector2(image_covers[MIROVIA.Image].Width / 2, image_covers[MIROVIA.Image].Height / 2), 0.3f, SpriteEffects.None, 0);
+            if (MIROVIA.Move_Duration == 0) spriteBatch.Draw(image_covers[MIROVIA.Image], new Vector2(640, carousel_y), null, Color.White, 0, new Vector2(image_covers[MIROVIA.Image].Width / 2, image_covers[MIROVIA.Image].Height / 2), 0.3f, SpriteEffects.None, 0);
             else
             {
                 // The cover being slid toward is drawn again on top so it is not hidden under
@@ -44,21 +42,21 @@ namespace Outbreak_On_Uranus
                 else q = MIROVIA.Image - 1;
                 if (q < 0) q = image_covers.Length - 1;
                 if (q > image_covers.Length - 1) q = 0;
-                spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
+                spriteBatch.Draw(image_covers[q], new Vector2(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount, carousel_y), null, Color.White, 0, new Vector2(image_covers[q].Width / 2, image_covers[q].Height / 2), MathHelper.Lerp(0.3f, 0.25f - 0.0001f * Math.Abs(640 + q * MIROVIA.Duration_Max - MIROVIA.Image * MIROVIA.Duration_Max + MIROVIA.Move_Amount - 640), (float)MIROVIA.Move_Duration / MIROVIA.Duration_Max), SpriteEffects.None, 0);
             }
             for (q = 0; q < image_covers.Length; q++)
             {
-                spriteBatch.Draw(image_covers[q], new Vector2(64 + q * MIROVIA.Width, x), null, Color.White, 0, new Vector2(0, image_covers[q].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0);
+                spriteBatch.Draw(image_covers[q], new Vector2(64 + q * MIROVIA.Width, thumbnail_y), null, Color.White, 0, new Vector2(0, image_covers[q].Height / 2), MIROVIA.Scale, SpriteEffects.None, 0);
             }
             // The arrow uses image_covers[0] for its size, so the thumbnail row assumes every
             // cover has the same dimensions; it fails if image_covers is empty.
-            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + image_covers[0].Width / 2 * MIROVIA.Scale + MIROVIA.Image * MIROVIA.Width, x + image_covers[0].Height / 2 * MIROVIA.Scale), null, Color.LightGreen, 0, new Vector2(image_mirovia_arrow.Width / 2, 0), 1, SpriteEffects.None, 0);
+            spriteBatch.Draw(image_mirovia_arrow, new Vector2(64 + image_covers[0].Width / 2 * MIROVIA.Scale + MIROVIA.Image * MIROVIA.Width, thumbnail_y + image_covers[0].Height / 2 * MIROVIA.Scale), null, Color.LightGreen, 0, new Vector2(image_mirovia_arrow.Width / 2, 0), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_mirovia_controls, new Vector2(640, 648 - image_mirovia_controls.Height), null, Color.White, 0, new Vector2(image_mirovia_controls.Width / 2, 0), 1, SpriteEffects.None, 0);
             spriteBatch.Draw(image_control_back, new Vector2(128, 648 - image_control_back.Height / 2), null, Color.White, 0, new Vector2(0, image_control_back.Height / 2), 1, SpriteEffects.None, 0);
             spriteBatch.DrawString(Font, "BACK", new Vector2(128 + image_control_back.Width + 5, 648 - image_control_back.Height / 2 + 2), Color.White, 0, new Vector2(0, Font.MeasureString("0").Y / 2), 0.75f, SpriteEffects.None, 0);
             // Zoom_Timer / Zoom_Timer_Max runs from 0 to 1, moving the selected cover from the
             // carousel row to screen centre (640, 360) while growing from 0.3 to full size.
-            if (MIROVIA.Zoom_Timer > 0) spriteBatch.Draw(image_covers[MIROVIA.Image], Vector2.Lerp(new Vector2(640, y), new Vector2(640, 360), MIROVIA.Zoom_Timer / MIROVIA.Zoom_Timer_Max), null, Color.White, 0, new Vector2(image_covers[MIROVIA.Image].Width / 2, image_covers[MIROVIA.Image].Height / 2), MathHelper.Lerp(0.3f, 1, MIROVIA.Zoom_Timer / MIROVIA.Zoom_Timer_Max), SpriteEffects.None, 0);
+            if (MIROVIA.Zoom_Timer > 0) spriteBatch.Draw(image_covers[MIROVIA.Image], Vector2.Lerp(new Vector2(640, carousel_y), new Vector2(640, 360), MIROVIA.Zoom_Timer / MIROVIA.Zoom_Timer_Max), null, Color.White, 0, new Vector2(image_covers[MIROVIA.Image].Width / 2, image_covers[MIROVIA.Image].Height / 2), MathHelper.Lerp(0.3f, 1, MIROVIA.Zoom_Timer / MIROVIA.Zoom_Timer_Max), SpriteEffects.None, 0);
         }
         /// <summary>
         /// Order matters: pause/exit input is read first for both pads, then unlock, ending or
@@ -161,8 +159,8 @@ namespace Outbreak_On_Uranus
                             // The near layer loops every 1280 px and the far layer moves at half
                             // speed for parallax; both reset to 0 rather than carrying over the
                             // overshoot.
-                            X -= Level_Speed; if (X <= -1280) X = 0;
-                            X2 -= (Level_Speed / 2); if (X2 <= -1280) X2 = 0;
+                            Foreground_X -= Level_Speed; if (Foreground_X <= -1280) Foreground_X = 0;
+                            Background_X -= (Level_Speed / 2); if (Background_X <= -1280) Background_X = 0;
                             // The billboard closes a fifth of the gap to Target_Y each frame, an
                             // easing that never exactly arrives, hence the < 1 tolerance below.
                             Bill.Position.Y += (Bill.Target_Y - Bill.Position.Y) / 5;

@@ -94,19 +94,19 @@ namespace Outbreak_On_Uranus {
                     spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
                     // Draw the background image.
-                    spriteBatch.Draw(image_background[Level], new Vector2(X2, 0), Color.White);
-                    // Two copies placed 1280 apart make a seamless scroll as X2 moves from 0
-                    // toward -1280.
-                    spriteBatch.Draw(image_background[Level], new Vector2(X2 + 1280, 0), Color.White);
+                    spriteBatch.Draw(image_background[Level], new Vector2(Background_X, 0), Color.White);
+                    // Two copies placed 1280 apart make a seamless scroll as Background_X moves
+                    // from 0 toward -1280.
+                    spriteBatch.Draw(image_background[Level], new Vector2(Background_X + 1280, 0), Color.White);
 
                     // Draw the Smog Background.
                     if (Level == 0 || Level == 4) { Smog_Draw(); }
 
                     // Draw the foreground image.
-                    spriteBatch.Draw(image_foreground[Level], new Vector2(X, 0), Color.White);
-                    // The foreground scrolls on its own offset X, so it can move at a different
+                    spriteBatch.Draw(image_foreground[Level], new Vector2(Foreground_X, 0), Color.White);
+                    // The foreground scrolls on its own offset, so it can move at a different
                     // speed from the background.
-                    spriteBatch.Draw(image_foreground[Level], new Vector2(X + 1280, 0), Color.White);
+                    spriteBatch.Draw(image_foreground[Level], new Vector2(Foreground_X + 1280, 0), Color.White);
 
                     // Draw Bill and Orders.
                     if (Level < 8) {

@@ -101,7 +101,7 @@ namespace Outbreak_On_Uranus
             Stream.Boss_Number++;
 
             // Splash 
-            X = 0;
+            Foreground_X = 0;
 
             // Play next music.
             Music.Stop(AudioStopOptions.Immediate);

@@ -110,8 +110,8 @@ namespace Outbreak_On_Uranus {
         float Level_Speed = 0.5f;
         float GameOver_Counter_Max = 120f;
         float Max_Speed = 20f;
-        float X;
-        float X2;
+        float Foreground_X;
+        float Background_X;
         float GameOver_Counter;
         string Player1_To_Kill_Display;
         string Player2_To_Kill_Display;
@@ -459,12 +459,12 @@ namespace Outbreak_On_Uranus {
             // Builds a random order of all bill indices with no repeats by drawing from a
             // shrinking list; GetRandomInteger is called with the last valid index as its upper
             // bound.
-            List<int> Empty = new List<int>();
-            for(int a = 0; a < image_bill.Length; a++) Empty.Add(a);
+            List<int> Unpicked = new List<int>();
+            for(int a = 0; a < image_bill.Length; a++) Unpicked.Add(a);
             for(int a = 0; a < image_bill.Length; a++) {
-                int index = MyMath.GetRandomInteger(0,Empty.Count - 1);
-                Bill.Pool.Add(Empty[index]);
-                Empty.RemoveAt(index);
+                int index = MyMath.GetRandomInteger(0,Unpicked.Count - 1);
+                Bill.Pool.Add(Unpicked[index]);
+                Unpicked.RemoveAt(index);
             }
             // The old cue is stopped before the title cue replaces it, so the two tracks never
             // play together.

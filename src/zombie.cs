@@ -11,7 +11,7 @@ using Microsoft.Xna.Framework.Storage;
 
 namespace Outbreak_On_Uranus {
     /// <summary>
-    /// One class serves as both enemy and player: the four-argument constructor builds an enemy
+    /// One class serves as both enemy and player: the two-argument constructor builds an enemy
     /// from its type number, the pad overload builds a player.
     /// </summary>
     class zombie {
