@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Outbreak_On_Uranus.Tests
 {
-    /// <summary>Issue 7: won and lost levels, the ending, the trial's end and the scores.</summary>
+    /// <summary>Won and lost levels, the ending, the trial's end and the scores.</summary>
     public class LevelFlowTests
     {
         static string Music(GameDriver game) { return game.Get<Cue>("Music").Name; }

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Outbreak_On_Uranus.Tests
 {
-    /// <summary>Issues 5 and 6: Zombie_Move, the players' and the zombies' half (JOBS 6, 8, 9, 11).</summary>
+    /// <summary>Zombie_Move, the players' and the zombies' half.</summary>
     public class PlayTests
     {
         static IList Zombies(GameDriver game) { return game.Get<IList>("Zombie"); }

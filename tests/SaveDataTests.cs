@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Outbreak_On_Uranus.Tests
 {
-    /// <summary>Profile, storage and the highscore file (JOBS 3, 10, 13).</summary>
+    /// <summary>Profile, storage and the highscore file.</summary>
     public class SaveDataTests
     {
         static Game1.SaveGameData Read(string file)

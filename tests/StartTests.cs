@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Outbreak_On_Uranus.Tests
 {
-    /// <summary>Start, press start, the title menu and the catalogue (JOBS 1, 2, 4, 5).</summary>
+    /// <summary>Start, press start, the title menu and the catalogue.</summary>
     public class StartTests
     {
         [Fact]
