@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -512,7 +513,7 @@ namespace Outbreak_On_Uranus
             {
                 // Back_Pressed is set as well as the per-player flag, so the shared menus do not
                 // also react to this same press.
-                Error_Call((PlayerIndex)Zombie[player].Pad, "WARNING", "QUIT GAME?", new List<string>() { "Keep Playing", "Return To Title Screen" }, Microsoft.Xna.Framework.GamerServices.MessageBoxIcon.Warning);
+                Error_Call((PlayerIndex)Zombie[player].Pad, "WARNING", "QUIT GAME?", new List<string>() { "Keep Playing", "Return To Title Screen" }, MessageBoxIcon.Warning);
                 MySoundBank.PlayCue("click");
                 Zombie[player].Back_Pressed = true;
                 Back_Pressed = true;
