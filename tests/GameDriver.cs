@@ -154,6 +154,9 @@ namespace Outbreak_On_Uranus.Tests
         /// <summary>Waits for the Guide's message box with this title and clicks one of its buttons.</summary>
         public void AnswerBox(string title, int button, int buttons)
         {
+            // SDL shows the box from a child it forks: starting xwininfo while it forks would hand
+            // that child the pipe .NET waits on for the exec, and the two would wait on each other.
+            if (!Until(BoxForked, 600)) throw new TimeoutException(title);
             Match box = Match.Empty;
             Until(() => (box = Regex.Match(Run("xwininfo", "-root -tree"), "\"" + title + "\": \\(\\)\\s+(\\d+)x(\\d+)\\+(-?\\d+)\\+(-?\\d+)")).Success, 600);
             if (!box.Success) throw new TimeoutException(title);
@@ -161,6 +164,16 @@ namespace Outbreak_On_Uranus.Tests
             // SDL lays equal buttons out left to right, centred along the bottom edge.
             Run("xdotool", "mousemove " + (at[2] + at[0] / 2 + (2 * button - (buttons - 1)) * 30) + " " + (at[3] + at[1] - 20) + " click 1");
             Until(() => !Guide.IsVisible, 600);
+        }
+
+        static bool BoxForked()
+        {
+            foreach (string process in Directory.GetDirectories("/proc"))
+            {
+                try { if (Regex.Match(File.ReadAllText(process + "/status"), @"PPid:\s+(\d+)").Groups[1].Value == Environment.ProcessId.ToString()) return true; }
+                catch (IOException) { }
+            }
+            return false;
         }
 
         static string Run(string program, string args)
