@@ -156,14 +156,14 @@ namespace Outbreak_On_Uranus.Tests
         {
             // SDL shows the box from a child it forks: starting xwininfo while it forks would hand
             // that child the pipe .NET waits on for the exec, and the two would wait on each other.
-            if (!Until(BoxForked, 600)) throw new TimeoutException(title);
+            if (!Until(BoxForked)) throw new TimeoutException(title);
             Match box = Match.Empty;
             Until(() => (box = Regex.Match(Run("xwininfo", "-root -tree"), "\"" + title + "\": \\(\\)\\s+(\\d+)x(\\d+)\\+(-?\\d+)\\+(-?\\d+)")).Success, 600);
             if (!box.Success) throw new TimeoutException(title);
             int[] at = { int.Parse(box.Groups[1].Value), int.Parse(box.Groups[2].Value), int.Parse(box.Groups[3].Value), int.Parse(box.Groups[4].Value) };
             // SDL lays equal buttons out left to right, centred along the bottom edge.
             Run("xdotool", "mousemove " + (at[2] + at[0] / 2 + (2 * button - (buttons - 1)) * 30) + " " + (at[3] + at[1] - 20) + " click 1");
-            Until(() => !Guide.IsVisible, 600);
+            Until(() => !Guide.IsVisible);
         }
 
         static bool BoxForked()
@@ -187,8 +187,9 @@ namespace Outbreak_On_Uranus.Tests
         public void Dispose()
         {
             // A box a failed test left open would hold every later game: SDL shows it from a
-            // child process, and ending that child closes it.
-            if (Guide.IsVisible) Run("pkill", "-P " + Environment.ProcessId);
+            // child process, and ending that child closes it. The child is a copy of this process
+            // with its signal handlers, so SIGTERM would end this one too: it gets SIGKILL.
+            if (Guide.IsVisible) Run("pkill", "-KILL -P " + Environment.ProcessId);
             // MonoGame deletes a closed device's GL context in its run loop, which the tests step
             // around, and no longer can once SDL has quit with the game: delete it before, or the
             // textures of every game of this process stay in memory.
