@@ -157,13 +157,18 @@ namespace Outbreak_On_Uranus.Tests
             // SDL shows the box from a child it forks: starting xwininfo while it forks would hand
             // that child the pipe .NET waits on for the exec, and the two would wait on each other.
             if (!Until(BoxForked)) throw new TimeoutException(title);
-            Match box = Match.Empty;
-            Until(() => (box = Regex.Match(Run("xwininfo", "-root -tree"), "\"" + title + "\": \\(\\)\\s+(\\d+)x(\\d+)\\+(-?\\d+)\\+(-?\\d+)")).Success, 600);
-            if (!box.Success) throw new TimeoutException(title);
-            int[] at = { int.Parse(box.Groups[1].Value), int.Parse(box.Groups[2].Value), int.Parse(box.Groups[3].Value), int.Parse(box.Groups[4].Value) };
-            // SDL lays equal buttons out left to right, centred along the bottom edge.
-            Run("xdotool", "mousemove " + (at[2] + at[0] / 2 + (2 * button - (buttons - 1)) * 30) + " " + (at[3] + at[1] - 20) + " click 1");
-            Until(() => !Guide.IsVisible);
+            // A click that comes before the box takes input is lost: find it and click again.
+            for (int tries = 0; Guide.IsVisible && tries < 3; tries++)
+            {
+                Match box = Match.Empty;
+                Until(() => !Guide.IsVisible || (box = Regex.Match(Run("xwininfo", "-root -tree"), "\"" + title + "\": \\(\\)\\s+(\\d+)x(\\d+)\\+(-?\\d+)\\+(-?\\d+)")).Success, 600);
+                if (!box.Success) continue;
+                int[] at = { int.Parse(box.Groups[1].Value), int.Parse(box.Groups[2].Value), int.Parse(box.Groups[3].Value), int.Parse(box.Groups[4].Value) };
+                // SDL lays equal buttons out left to right, centred along the bottom edge.
+                Run("xdotool", "mousemove " + (at[2] + at[0] / 2 + (2 * button - (buttons - 1)) * 30) + " " + (at[3] + at[1] - 20) + " click 1");
+                Until(() => !Guide.IsVisible, 1000);
+            }
+            if (Guide.IsVisible) throw new TimeoutException(title);
         }
 
         static bool BoxForked()
